@@ -1,0 +1,42 @@
+ using System;
+ using System.Net.Sockets;
+ using System.Text;
+
+ using com.prideren.zenberix.om;
+
+namespace com.prideren.zenberix.pages {
+    /// <summary>
+    /// This class prints out license expiration information.
+    /// </summary>
+    
+    class display_expiration_date : OMPage {
+        /// <summary>
+        /// Constructor.
+        /// </summary>
+        public display_expiration_date() {
+        }
+        
+        /// <summary>
+        /// Run this page now.
+        /// </summary>
+        /// <param name="oVerse">the context of this running verse.</param>
+        /// <param name="sDeviceName">the name of this device.</param>
+        /// <param name="oReadNM">the returned message from a lookup by this page.</param>
+        /// <param name="oWriteMsg">the returned message to be filled in by this page.</param>
+        /// <param name="sLang">the language this page is to be written in.</param>
+        public override void OMrunPage(ZENBERIXVerse oVerse, string sDeviceName,
+                                       OMNM oReadNM, OMMessage oWriteMsg,
+                                       string sLang) {
+            OMNM            oMyWriteNM=new OMNM();
+            StringBuilder   sData=new StringBuilder();
+            DateTime          lExpDate=new DateTime();
+            
+            lExpDate=OMPrimal.OMgetExpDate();
+            sData.Append("Expiration Date : "+
+                         OMMisc.OMgetFmtTime(lExpDate,1)+
+                         "\n");
+            OMPage.appendText(oWriteMsg, oMyWriteNM, sData.ToString ());
+        }
+        
+    }
+}

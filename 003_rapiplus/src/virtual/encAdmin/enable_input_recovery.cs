@@ -1,0 +1,18 @@
+using com.prideren.zenberix.om;
+
+namespace com.prideren.zenberix.pages
+{
+    internal class enable_input_recovery : OMPage
+    {
+        public enable_input_recovery()
+            : base()
+        {
+            this.OMsetHelp("MNM_DEVICE_NAME 1 data\n");
+        }
+
+        public override void OMrunPage(ZENBERIXVerse oVerse, string sCurDevice, OMNM oReadNM, OMMessage oWriteMsg, string sLang)
+        {
+            oVerse.OMenableInputRecovery(OMPage.getParam(oReadNM, OM_FIELD_ID.DEVICE_NAME));
+        }
+    }
+}
