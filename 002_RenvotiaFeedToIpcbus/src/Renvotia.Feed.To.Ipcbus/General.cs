@@ -4,6 +4,11 @@ using Microsoft.Win32;
 
 namespace Renvotia.Feed.To.Ipcbus
 {
+    public class General
+    {
+        public static string lastErrorMessage = "";
+    }
+
     public class RegistryDataProvider
     {
         static int retry = 0;
