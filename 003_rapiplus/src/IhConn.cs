@@ -52,6 +52,7 @@ namespace com.prideren.rapi
 
         //Dictionary to hold watch contexts, key = hash, value = ref to context
         private Dictionary<String, BarWatchCtx> PRI_oBarDict = null;
+        protected internal Dictionary<string, SubTimeBarRqCtx> PRO_oPendingTimeBarDict = new Dictionary<string, SubTimeBarRqCtx>();
         #endregion //private members
 
         public override String Description()

@@ -49,7 +49,7 @@ namespace com.prideren.rapi
             }
             
             OMRequest oRq = Watch.getRqObj();
-            WatchInfo oInf = Watch.getRqInfo();
+            RqInfo oInf = Watch.getRqInfo();
 
             OMNM oMsg = new OMNM(oRq.OMgetRqMsg());
             /* SYM_STATUS */

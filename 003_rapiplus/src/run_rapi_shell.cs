@@ -330,9 +330,10 @@ namespace com.prideren.zenberix.ose
 		void  notify(OMRequest oRq, OMNM oNM, System.Object oContext);
 	}
 	
-	internal interface WatchCb
+	internal abstract class WatchCb
 	{
-		void  notify(OMNM oNM, int iType, WatchInfo oWatch, System.Object oContext);
+		public const int MSG_IMAGE = 1, MSG_UPDATE = 2, MSG_FLASH_ON = 3, MSG_FLASH_OFF = 4, MSG_TIME_OUT = 5;
+		public abstract void  notify(OMNM oNM, int iType, WatchInfo oWatch, System.Object oContext);
 	}
 }
 namespace com.prideren.rapi
@@ -383,7 +384,8 @@ namespace com.prideren.rapi
 		/// <summary>Daily chart; range of time may span mulitple days  </summary>
 		Daily = 6,
 		/// <summary>Weekly chart; range of time may span mulitple weeks  </summary>
-		Weekly = 7
+		Weekly = 7,
+		Null = Undefined
 	}
 	
 	public enum CallbackType
@@ -417,7 +419,8 @@ namespace com.prideren.rapi
 		/// <summary>!(a &gt; b)  </summary>
 		NotGreaterThan = 7,
 		/// <summary>!(a &lt; b)  </summary>
-		NotLessThan = 8
+		NotLessThan = 8,
+		Undefined = None
 	}
 
     public enum ConnectionId
@@ -660,7 +663,8 @@ namespace com.prideren.rapi
 		InShutdownRoutine,
 		
 		/// <summary> Shutdown.  </summary>
-		Shutdown
+		Shutdown,
+		Logout
 	}
 	
 	internal enum SessionState2
@@ -698,5 +702,6 @@ namespace com.prideren.rapi
         Init,
         RqSent,
         RpRcvd,
+        NoRq = Init, NotSent = Init, RqNeeded = Init, RqNone = Init, RqWait = Init
     }
 }

@@ -26,6 +26,7 @@ namespace com.prideren.zenberix.ose
 		/// <since> 3.9
 		/// </since>
 		public const int WATCH_IMAGE_AND_UPDATES = 3;
+		public const int TYP_IMAGE = WATCH_IMAGE, TYP_UPDATE = WATCH_UPDATES, TYP_BOTH = WATCH_IMAGE_AND_UPDATES;
 		
 		/// <summary> Connection to DQ.x Management for requesting image and updates.</summary>
 		protected internal ZenberixStreamEngine PRO_oEngine = null;

@@ -5,6 +5,7 @@ namespace com.prideren.zenberix.om
 {
     abstract class OMDevice : OMPrimal
     {
+    public const int DEVICE_CALLBACK = 1, DEVICE_IO = 2, DEVICE_CONNECTOR = 3, DEVICE_STD = 4;
 	/*
 	* Class OMDevice
 	*/

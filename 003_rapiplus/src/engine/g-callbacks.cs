@@ -1,5 +1,4 @@
 using com.prideren.zenberix.om;
-using com.prideren.zenberix.utilities;
 using System;
 using System.Management;
 using System.Text;

@@ -29,6 +29,14 @@ namespace com.prideren.rapi
             set { PRI_sAppVersion = value; }
         }
 
+		/// <remarks>The admin connection point. Optional.</remarks>
+		private string                       PRI_sAdmCnnctPt;
+		public  string     AdmCnnctPt        { get { return PRI_sAdmCnnctPt; } set { PRI_sAdmCnnctPt = value; } }
+
+		/// <remarks>The certificate file for the admin connection. Optional.</remarks>
+		private string                       PRI_sCertFile;
+		public  string     CertFile          { get { return PRI_sCertFile; } set { PRI_sCertFile = value; } }
+
 		/// <remarks>The domain server's address. Mandatory and maximum length is 256 characters.</remarks>
 		private string                       PRI_sDmnSrvrAddr;
 		public  string     DmnSrvrAddr       

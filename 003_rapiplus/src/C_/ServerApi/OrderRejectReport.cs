@@ -1,5 +1,4 @@
 using com.prideren.zenberix.om;
-using com.prideren.rapi.impl;
 using System.Text;
 
 namespace com.prideren.rapi

@@ -5,6 +5,7 @@ namespace com.prideren.zenberix.om
 	using System.Threading;
 	internal class OMRendezvous:OMPrimal
 	{
+		public const int OM_OR = 0, OM_SET = 1;
 		private int PRI_iSemaphore;
 		public OMRendezvous()
 		{

@@ -17,6 +17,7 @@ namespace com.prideren.zenberix.om
 
 		public const int MIN_FIELD_ID = 0;
 		public const int MAX_FIELD_ID = 65534;
+		public const int MNM_INDEX_FIELD = 53005, MNM_GENERIC_PARAMETER = 24000, MNM_FILE_NAME = 10020;
 
 		/** The length in octets of the message type. * */
 		protected internal const int MESSAGE_TYPE_HEADER_LEN = 2;
@@ -608,6 +609,10 @@ namespace com.prideren.zenberix.om
 		/// <param name="iField">field id</param>
 		/// <param name="iIndex">index of the field</param>
 		/// <returns>the data as a String, or null if there is no such field</returns>
+		public virtual String OMgetDataString(int iField)
+		{
+			return OMgetDataString(iField, 0);
+		}
 		public virtual String OMgetDataString(int iField, int iIndex)
 		{
 			OMField oField = null;

@@ -1,4 +1,3 @@
-using com.prideren.gwpUsr;
 using com.prideren.zenberix.om;
 using System;
 

@@ -87,7 +87,7 @@ namespace com.prideren.rapi
                 return String.Empty;
 
             OMRequest oRq = Watch.getRqObj();
-            OMNM oNM = Watch.getRqInfo();
+            com.prideren.zenberix.ose.RqInfo oNM = Watch.getRqInfo();
 
             String sClientError = new OMNM(oRq.OMgetRqMsg()).OMgetDataString(0, 0);
 

@@ -13,7 +13,7 @@ namespace com.prideren.zenberix.pages
 
         public set_device_category() : base()
 		{
-			OMsetHelp("[MNM_DEVICE_NAME 1 data] MNM_DEVICE_AKA 1 data\n");
+			OMsetHelp("[MNM_DEVICE_NAME 1 data] MNM_DEVICE_CATEGORY 1 data\n");
 		}
 		public override void OMrunPage(ZENBERIXVerse oVerse, string sCurDevice, OMNM oReadNM, OMMessage oWriteMsg, string sLang)
 		{
@@ -30,7 +30,7 @@ namespace com.prideren.zenberix.pages
 			if(deviceName.Length==0)
 				deviceName = sCurDevice;
 
-			deviceAka = getParam(oReadNM, OMTags.MNM_DEVICE_AKA);
+			deviceAka = getParam(oReadNM, OMRoutineNames.OM_DEVICE_CATEGORY);
 
 			OMDeviceInfo dvInfo = oVerse.OMgetDeviceInState(deviceName, 
 				OMVersePacket.STATE_CONNECTING_DEVICE,

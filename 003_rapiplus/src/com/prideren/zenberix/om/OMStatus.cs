@@ -7,6 +7,8 @@ internal class OMStatus : OMPrimal{
     public const int DEVICE_START_CLOSE_IN_PROGRESS=6;
     public const int DEVICE_CLOSE_IN_PROGRESS=7;
     public const int DEVICE_STATE_ANY=8;
+    public const int VALID_CLOSED=DEVICE_CLOSED, VALID_OPENING=DEVICE_OPEN_IN_PROGRESS, VALID_OPENED=DEVICE_OPEN, VALID_CLOSING=DEVICE_CLOSE_IN_PROGRESS;
+    public const int IO=1001, BAD_ARGUMENT=6, BAD_ARG_ENC=6, BAD_INDEX=6, NOT_FOUND=7, ALREADY_EXIST=8, SECURITY=1003, BAD_MSG_RECV=1005;
     private OMRendezvous PRI_oBlock;
     private bool PRI_bEnabled;
     private bool PRI_bLocked;

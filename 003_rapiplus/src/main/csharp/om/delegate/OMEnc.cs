@@ -21,6 +21,7 @@ internal class OMEnc : OMPrimal
         /// This integer value indicates whether this enc will be used to identify a page or a callback.
 		/// </remarks>
     public const int PAGE_TYPE = 2;
+    public const int OBJFACTORY = PAGE_TYPE;
     protected internal string PRO_sName;
     protected internal ArrayList PRO_oPackageList;
     protected internal int PRO_iType;

@@ -108,6 +108,10 @@ public class RCallbacks {
     public virtual void Bar(BarInfo oInfo)                                {}
     /// Callback method to receive multiple chart bars in a single callback.
     public virtual void BarReplay(BarReplayInfo oInfo)                    {}
+    /// Callback method to receive individual time bars.
+    public virtual void TimeBar(TimeBarInfo oInfo)                        {}
+    /// Callback method to receive multiple time bars in a single callback.
+    public virtual void TimeBarReplay(TimeBarReplayInfo oInfo)            {}
     /// Callback method to receive individual historical ticks/trades.
     public virtual void TradeReplay(TradeReplayInfo oInfo)                {}
     /// Callback method to receive the account list.

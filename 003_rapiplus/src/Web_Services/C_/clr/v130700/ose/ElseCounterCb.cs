@@ -7,7 +7,7 @@ namespace com.prideren.zenberix.ose
 
 	internal class ElseCounterCb : WatchCb
 	{
-		public void  notify(OMNM oNm, int iType, WatchInfo oWatch, System.Object oContext)
+		public override void  notify(OMNM oNm, int iType, WatchInfo oWatch, System.Object oContext)
 		{
 			((ElseCounter) oContext).inc(oNm);
 		}

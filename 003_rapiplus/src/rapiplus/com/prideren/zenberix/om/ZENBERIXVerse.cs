@@ -4577,6 +4577,7 @@ namespace com.prideren.zenberix.om
             OMDeviceInfo oDvInfo = null;
             IList oDvInfoList = null;
             string sEncName = null;
+            if (PRO_oDeviceList == null && oToThrow != null) throw oToThrow; /* failed before anything was built */
             oDvInfoList = new ArrayList(OMgetDeviceList());
             if (oDvInfoList != null)
             {

@@ -32,6 +32,9 @@ internal class OMStream:OMRawStream
     /// </summary>
     public const int LOC_DFL_ENCODING = 3;
 
+    public const int ENCODING_STRINGLINE = NO_ENCODING, ENCODING_XML = DFL_ENCODING, ENCODING_OBINARY = LOC_DFL_ENCODING;
+    public const int AUTH_TYPE_TCP_CLEARTEXT = OMTags.AUTHENTICATE, AUTH_TYPE_TCP_ANON = OMTags.DO_NOT_AUTHENTICATE;
+
     /// <summary>default timeout value
     /// </summary>
     protected internal const long DEF_OPEN_TIMEOUT = 10000; // millisecs == 10 secs

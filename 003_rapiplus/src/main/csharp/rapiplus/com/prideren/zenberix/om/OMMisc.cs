@@ -45,6 +45,7 @@ internal class OMMisc {
     public const string DEF_ENV_KEY = "system";
 
     public const long DEF_BLACK_HOST_TIMEOUT = (60 * 30 * 1000);
+    public const int DATE = OMTags.FMT_DATE_Y_M_D, TIME = OMTags.FMT_TIME_H_M_S, OMgetFmtTime_LocalTimeZone = DATE, OMgetFmtTime_display_format_with_milli = TIME;
 
     internal static IDictionary PRI_oEnvMap;
     internal static object PRI_oLockObj;

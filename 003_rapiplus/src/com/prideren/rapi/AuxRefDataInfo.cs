@@ -1,0 +1,7 @@
+namespace com.prideren.rapi
+{
+    /// <summary> AuxRefDataInfo - auxiliary reference data (RCallbacks.AuxRefData). </summary>
+    public class AuxRefDataInfo
+    {
+    }
+}

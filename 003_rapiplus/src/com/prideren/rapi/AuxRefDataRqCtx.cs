@@ -1,0 +1,20 @@
+namespace com.prideren.rapi
+{
+    // context of an auxiliary reference data request
+    internal class AuxRefDataRqCtx
+    {
+        protected internal MdConn PRO_oConn;
+        protected internal string PRO_sSym;
+        protected internal string PRO_sExch;
+        protected internal object PRO_oUserCtx;
+        protected internal AuxRefDataInfo PRO_oInfo;
+
+        protected internal AuxRefDataRqCtx(MdConn oConn, string sSym, string sExch, object oContext)
+        {
+            PRO_oConn = oConn;
+            PRO_sSym = sSym;
+            PRO_sExch = sExch;
+            PRO_oUserCtx = oContext;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace com.prideren.rapi
+{
+    /// <summary> ClosingIndicatorInfo - a closing indicator update (RCallbacks.ClosingIndicator). </summary>
+    public class ClosingIndicatorInfo
+    {
+    }
+}

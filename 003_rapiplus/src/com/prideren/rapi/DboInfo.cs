@@ -1,0 +1,7 @@
+namespace com.prideren.rapi
+{
+    /// <summary> DboInfo - a depth-by-order book message (RCallbacks.Dbo). </summary>
+    public class DboInfo
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace com.prideren.rapi
+{
+    /// <summary> HighPriceInfo - a high price update (RCallbacks.HighPrice). </summary>
+    public class HighPriceInfo
+    {
+    }
+}

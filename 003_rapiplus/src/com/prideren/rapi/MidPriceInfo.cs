@@ -1,0 +1,7 @@
+namespace com.prideren.rapi
+{
+    /// <summary> MidPriceInfo - a mid price update (RCallbacks.MidPrice). </summary>
+    public class MidPriceInfo
+    {
+    }
+}

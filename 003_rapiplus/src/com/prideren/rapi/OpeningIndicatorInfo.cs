@@ -1,0 +1,7 @@
+namespace com.prideren.rapi
+{
+    /// <summary> OpeningIndicatorInfo - an opening indicator update (RCallbacks.OpeningIndicator). </summary>
+    public class OpeningIndicatorInfo
+    {
+    }
+}

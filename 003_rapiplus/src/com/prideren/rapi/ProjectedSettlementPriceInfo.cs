@@ -1,0 +1,7 @@
+namespace com.prideren.rapi
+{
+    /// <summary> ProjectedSettlementPriceInfo - a projected settlement price update (RCallbacks.ProjectedSettlementPrice). </summary>
+    public class ProjectedSettlementPriceInfo
+    {
+    }
+}

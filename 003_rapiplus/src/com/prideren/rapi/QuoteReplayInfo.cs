@@ -1,0 +1,7 @@
+namespace com.prideren.rapi
+{
+    /// <summary> QuoteReplayInfo - a quote replay (RCallbacks.QuoteReplay). </summary>
+    public class QuoteReplayInfo
+    {
+    }
+}

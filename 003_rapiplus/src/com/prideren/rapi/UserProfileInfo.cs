@@ -1,0 +1,44 @@
+using com.prideren.zenberix.om;
+
+namespace com.prideren.rapi
+{
+    /// <summary> UserProfileInfo - the login info of the logged in user. </summary>
+    public class UserProfileInfo
+    {
+        private string PRI_sUser;
+        private string PRI_sUserType;
+        private string PRI_sFcmId;
+        private string PRI_sIbId;
+        private string PRI_sFirstName;
+        private string PRI_sLastName;
+        private string PRI_sEmailAddress;
+        private ConnectionId PRI_eConnId;
+        private int PRI_iRpCode;
+        private object PRI_oContext;
+
+        public string User { get { return PRI_sUser; } set { PRI_sUser = value; } }
+        public string UserType { get { return PRI_sUserType; } set { PRI_sUserType = value; } }
+        public string FcmId { get { return PRI_sFcmId; } set { PRI_sFcmId = value; } }
+        public string IbId { get { return PRI_sIbId; } set { PRI_sIbId = value; } }
+        public string FirstName { get { return PRI_sFirstName; } set { PRI_sFirstName = value; } }
+        public string LastName { get { return PRI_sLastName; } set { PRI_sLastName = value; } }
+        public string EmailAddress { get { return PRI_sEmailAddress; } set { PRI_sEmailAddress = value; } }
+        public ConnectionId ConnId { get { return PRI_eConnId; } set { PRI_eConnId = value; } }
+        public int RpCode { get { return PRI_iRpCode; } set { PRI_iRpCode = value; } }
+        public object Context { get { return PRI_oContext; } set { PRI_oContext = value; } }
+
+        public UserProfileInfo()
+        {
+        }
+
+        internal void extract(OMNM oNM)
+        {
+            PRI_sUserType = oNM.OMgetDataString(Constants.TR_TAG_USER_TYPE, 0);
+            PRI_sFcmId = oNM.OMgetDataString(Constants.TR_TAG_FCM_ID, 0);
+            PRI_sIbId = oNM.OMgetDataString(Constants.TR_TAG_IB_ID, 0);
+            PRI_sFirstName = oNM.OMgetDataString(54216, 0);
+            PRI_sLastName = oNM.OMgetDataString(54217, 0);
+            PRI_sEmailAddress = oNM.OMgetDataString(50110, 0);
+        }
+    }
+}

@@ -1,0 +1,132 @@
+// Stand-in for the Welteno servers the program names in Rithimic.startWelteno: licence server (TCP 56000, always
+// refuses), logger (UDP 45454, a sink), domain server (TCP 65000) and location broker (TCP 64100, a name registry).
+// One process, one role per file; Enter stops it (with stdin closed it runs until killed).
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Threading;
+
+namespace WeltenoServer
+{
+	internal static class Program
+	{
+		public static bool bVerbose;
+		public static bool bQuiet;
+		private static readonly object PRI_oLock = new object();
+
+		private const string USAGE =
+			"usage: WeltenoServer [--bind ADDR] [--lic-port N] [--log-port N] [--ds-port N] [--lb-port N]\n" +
+			"                     [--broker HOST:PORT]... [--register NAME=HOST:PORT]... [--print-log] [--verbose] [--quiet]\n" +
+			"  defaults: bind 127.0.0.1, licence 56000, logger 45454 (UDP), domain server 65000, location broker 64100;\n" +
+			"  port 0 leaves a role out; --broker sets the brokers the domain server names (default: <address reached>:<lb port>);\n" +
+			"  --register preloads the broker's registry; --print-log prints each logger datagram; --verbose every request/answer.";
+
+		public static void Log(string sRole, string sText)
+		{
+			if (bQuiet)
+				return;
+			lock (PRI_oLock)
+			{
+				Console.WriteLine("[" + sRole + "] " + sText);
+				Console.Out.Flush();
+			}
+		}
+
+		private static int Main(string[] asArgs)
+		{
+			IPAddress oBind = IPAddress.Loopback;
+			int iLicPort = 56000, iLogPort = 45454, iDsPort = 65000, iLbPort = 64100;
+			bool bPrintLog = false;
+			List<string> oBrokers = new List<string>();
+			List<string> oRegister = new List<string>();
+
+			try
+			{
+				for (int i = 0; i < asArgs.Length; i++)
+				{
+					string sArg = asArgs[i];
+					switch (sArg)
+					{
+						case "--bind": oBind = IPAddress.Parse(asArgs[++i]); break;
+						case "--lic-port": iLicPort = int.Parse(asArgs[++i]); break;
+						case "--log-port": iLogPort = int.Parse(asArgs[++i]); break;
+						case "--ds-port": iDsPort = int.Parse(asArgs[++i]); break;
+						case "--lb-port": iLbPort = int.Parse(asArgs[++i]); break;
+						case "--broker": oBrokers.Add(asArgs[++i]); break;
+						case "--register":
+							if (asArgs[++i].IndexOf('=') <= 0)
+								throw new FormatException(asArgs[i]);
+							oRegister.Add(asArgs[i]);
+							break;
+						case "--print-log": bPrintLog = true; break;
+						case "--verbose": bVerbose = true; break;
+						case "--quiet": bQuiet = true; break;
+						case "--help": Console.WriteLine(USAGE); return 0;
+						default: throw new FormatException(sArg);
+					}
+				}
+			}
+			catch (Exception e)
+			{
+				Console.Error.WriteLine("WeltenoServer: bad argument (" + e.Message + ")");
+				Console.Error.WriteLine(USAGE);
+				return 2;
+			}
+
+			LicenceServer oLicence = null;
+			LoggerSink oLogger = null;
+			DomainServer oDomain = null;
+			LocationBroker oBroker = null;
+			List<string> oRoles = new List<string>();
+			try
+			{
+				if (iLicPort != 0)
+				{
+					oLicence = new LicenceServer();
+					oLicence.Start(oBind, iLicPort);
+					oRoles.Add("licence tcp " + oLicence.Port);
+				}
+				if (iLogPort != 0)
+				{
+					oLogger = new LoggerSink();
+					oLogger.bPrint = bPrintLog;
+					oLogger.Start(oBind, iLogPort);
+					oRoles.Add("logger udp " + oLogger.Port);
+				}
+				if (iLbPort != 0)
+				{
+					oBroker = new LocationBroker();
+					oBroker.Start(oBind, iLbPort);
+					oRoles.Add("location broker tcp " + oBroker.Port);
+					foreach (string sEntry in oRegister)
+						oBroker.Register(sEntry.Substring(0, sEntry.IndexOf('=')), sEntry.Substring(sEntry.IndexOf('=') + 1));
+				}
+				if (iDsPort != 0)
+				{
+					oDomain = new DomainServer(oBrokers, oBroker != null ? oBroker.Port : iLbPort);
+					oDomain.Start(oBind, iDsPort);
+					oRoles.Add("domain server tcp " + oDomain.Port);
+				}
+			}
+			catch (Exception e)
+			{
+				Console.Error.WriteLine("WeltenoServer: cannot listen: " + e.Message);
+				return 1;
+			}
+
+			Console.WriteLine("WeltenoServer ready on " + oBind + ": " + string.Join(", ", oRoles));
+			Console.Out.Flush();
+
+			if (Console.ReadLine() == null)
+				Thread.Sleep(Timeout.Infinite);
+
+			if (oLicence != null) oLicence.Stop();
+			if (oLogger != null) oLogger.Stop();
+			if (oDomain != null) oDomain.Stop();
+			if (oBroker != null) oBroker.Stop();
+			Console.WriteLine("WeltenoServer stopped: " + (oLicence != null ? oLicence.iRefused : 0) + " licence request(s) refused, "
+				+ (oLogger != null ? oLogger.iDatagrams : 0) + " log datagram(s) received");
+			return 0;
+		}
+	}
+}
