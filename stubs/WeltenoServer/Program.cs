@@ -1,6 +1,7 @@
 // Stand-in for the Welteno servers the program names in Rithimic.startWelteno: licence server (TCP 56000, always
 // refuses), logger (UDP 45454, a sink), domain server (TCP 65000) and location broker (TCP 64100, a name registry).
-// One process, one role per file; Enter stops it (with stdin closed it runs until killed).
+// One process, one role per file; Enter stops it (with stdin closed it runs until killed). With --admin it is the stand-in
+// admin tool instead (AdminTool.cs).
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -19,7 +20,10 @@ namespace WeltenoServer
 			"                     [--broker HOST:PORT]... [--register NAME=HOST:PORT]... [--print-log] [--verbose] [--quiet]\n" +
 			"  defaults: bind 127.0.0.1, licence 56000, logger 45454 (UDP), domain server 65000, location broker 64100;\n" +
 			"  port 0 leaves a role out; --broker sets the brokers the domain server names (default: <address reached>:<lb port>);\n" +
-			"  --register preloads the broker's registry; --print-log prints each logger datagram; --verbose every request/answer.";
+			"  --register preloads the broker's registry; --print-log prints each logger datagram; --verbose every request/answer.\n" +
+			"admin tool: WeltenoServer [--lb HOST:PORT] --admin TARGET PAGE [FIELD=VALUE]...\n" +
+			"  runs one page on the admin connector TARGET (a connection point name resolved with the location broker --lb,\n" +
+			"  default " + AdminTool.DEF_LB + ", or a literal HOST:PORT); FIELD is a field id; exit 0 = success, else the error code.";
 
 		public static void Log(string sRole, string sText)
 		{
@@ -39,6 +43,8 @@ namespace WeltenoServer
 			bool bPrintLog = false;
 			List<string> oBrokers = new List<string>();
 			List<string> oRegister = new List<string>();
+			string sLb = null, sTarget = null, sPage = null;
+			Dictionary<int, string> oFields = new Dictionary<int, string>();
 
 			try
 			{
@@ -62,6 +68,16 @@ namespace WeltenoServer
 						case "--verbose": bVerbose = true; break;
 						case "--quiet": bQuiet = true; break;
 						case "--help": Console.WriteLine(USAGE); return 0;
+						case "--lb": sLb = asArgs[++i]; break;
+						case "--admin":
+							sTarget = asArgs[++i];
+							sPage = asArgs[++i];
+							while (i + 1 < asArgs.Length && !asArgs[i + 1].StartsWith("--"))
+							{
+								string sField = asArgs[++i];
+								oFields[int.Parse(sField.Substring(0, sField.IndexOf('=')))] = sField.Substring(sField.IndexOf('=') + 1);
+							}
+							break;
 						default: throw new FormatException(sArg);
 					}
 				}
@@ -72,6 +88,8 @@ namespace WeltenoServer
 				Console.Error.WriteLine(USAGE);
 				return 2;
 			}
+			if (sTarget != null)
+				return AdminTool.Command(sTarget, sLb, sPage, oFields);
 
 			LicenceServer oLicence = null;
 			LoggerSink oLogger = null;

@@ -39,6 +39,10 @@ namespace com.prideren.rapi
         public const string CANCEL_ORDER_RQ = "cancel_order";
         public const string MODIFY_ORDER_RQ = "modify_order";
         public const string SUBMIT_ORDER_LIST_RQ = "submit_order_list";
+        public const string LIST_ACCOUNTS_RQ = "list_accounts";
+        public const string EXIT_POSITION_RQ = "exit_position";
+        public const string SUBMIT_QUOTE_LIST_RQ = "submit_quote_list";
+        public const string CANCEL_QUOTE_LIST_RQ = "cancel_quote_list";
 
         /* bar requests */
         public const string GET_DAILY_BARS = "get_daily_bars";
