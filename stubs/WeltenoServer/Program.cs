@@ -1,5 +1,6 @@
 // Stand-in for the Welteno servers the program names in Rithimic.startWelteno: licence server (TCP 56000, always
-// refuses), logger (UDP 45454, a sink), domain server (TCP 65000) and location broker (TCP 64100, a name registry).
+// refuses), logger (UDP 45454, a sink), domain server (TCP 65000), location broker (TCP 64100, a name registry) and
+// market-data server (MarketDataServer.cs; it reads quotes from stdin, one a line, an empty line stops).
 // One process, one role per file; Enter stops it (with stdin closed it runs until killed). With --admin it is the stand-in
 // admin tool instead (AdminTool.cs).
 using System;
@@ -21,6 +22,10 @@ namespace WeltenoServer
 			"  defaults: bind 127.0.0.1, licence 56000, logger 45454 (UDP), domain server 65000, location broker 64100;\n" +
 			"  port 0 leaves a role out; --broker sets the brokers the domain server names (default: <address reached>:<lb port>);\n" +
 			"  --register preloads the broker's registry; --print-log prints each logger datagram; --verbose every request/answer.\n" +
+			"market data: [--md-port N] [--md-name CONNECTION_POINT] [--users FILE] [--instruments FILE]\n" +
+			"  port 0 (default) = any free port, negative = no market-data server; name default " + MarketDataServer.DEF_NAME + ",\n" +
+			"  registered with this broker (else the one of --lb); FILE lines: user:password / see MarketDataServer.cs;\n" +
+			"  stdin lines are quotes: \"exchange symbol bid ask [bid_size ask_size]\" or \"bid|ask exchange symbol price size\".\n" +
 			"admin tool: WeltenoServer [--lb HOST:PORT] --admin TARGET PAGE [FIELD=VALUE]...\n" +
 			"  runs one page on the admin connector TARGET (a connection point name resolved with the location broker --lb,\n" +
 			"  default " + AdminTool.DEF_LB + ", or a literal HOST:PORT); FIELD is a field id; exit 0 = success, else the error code.";
@@ -45,6 +50,8 @@ namespace WeltenoServer
 			List<string> oRegister = new List<string>();
 			string sLb = null, sTarget = null, sPage = null;
 			Dictionary<int, string> oFields = new Dictionary<int, string>();
+			int iMdPort = 0;
+			string sMdName = MarketDataServer.DEF_NAME, sUsers = null, sInstruments = null;
 
 			try
 			{
@@ -69,6 +76,10 @@ namespace WeltenoServer
 						case "--quiet": bQuiet = true; break;
 						case "--help": Console.WriteLine(USAGE); return 0;
 						case "--lb": sLb = asArgs[++i]; break;
+						case "--md-port": iMdPort = int.Parse(asArgs[++i]); break;
+						case "--md-name": sMdName = asArgs[++i]; break;
+						case "--users": sUsers = asArgs[++i]; break;
+						case "--instruments": sInstruments = asArgs[++i]; break;
 						case "--admin":
 							sTarget = asArgs[++i];
 							sPage = asArgs[++i];
@@ -95,6 +106,7 @@ namespace WeltenoServer
 			LoggerSink oLogger = null;
 			DomainServer oDomain = null;
 			LocationBroker oBroker = null;
+			MarketDataServer oMd = null;
 			List<string> oRoles = new List<string>();
 			try
 			{
@@ -125,6 +137,16 @@ namespace WeltenoServer
 					oDomain.Start(oBind, iDsPort);
 					oRoles.Add("domain server tcp " + oDomain.Port);
 				}
+				if (iMdPort >= 0)
+				{
+					oMd = new MarketDataServer();
+					if (sUsers != null) oMd.LoadUsers(sUsers);
+					if (sInstruments != null) oMd.LoadInstruments(sInstruments);
+					oMd.Start(oBind, iMdPort);
+					if (oBroker != null) oMd.Register(oBroker, sMdName);
+					else oMd.Register(sLb ?? AdminTool.DEF_LB, sMdName);
+					oRoles.Add("market data " + sMdName + " tcp " + oMd.Port);
+				}
 			}
 			catch (Exception e)
 			{
@@ -135,13 +157,17 @@ namespace WeltenoServer
 			Console.WriteLine("WeltenoServer ready on " + oBind + ": " + string.Join(", ", oRoles));
 			Console.Out.Flush();
 
-			if (Console.ReadLine() == null)
+			string sLine;
+			while ((sLine = Console.ReadLine()) != null && oMd != null && sLine.Trim().Length > 0)
+				try { oMd.Publish(sLine); } catch (Exception e) { Console.Error.WriteLine("WeltenoServer: " + e.Message); }
+			if (sLine == null)
 				Thread.Sleep(Timeout.Infinite);
 
 			if (oLicence != null) oLicence.Stop();
 			if (oLogger != null) oLogger.Stop();
 			if (oDomain != null) oDomain.Stop();
 			if (oBroker != null) oBroker.Stop();
+			if (oMd != null) oMd.Close();
 			Console.WriteLine("WeltenoServer stopped: " + (oLicence != null ? oLicence.iRefused : 0) + " licence request(s) refused, "
 				+ (oLogger != null ? oLogger.iDatagrams : 0) + " log datagram(s) received");
 			return 0;
