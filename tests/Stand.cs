@@ -14,6 +14,7 @@ static class Stand
     public static readonly LoggerSink Logger = new LoggerSink();
     public static readonly LocationBroker Broker = new LocationBroker();
     public static readonly DomainServer Domain;
+    public static readonly MarketDataServer Md = new MarketDataServer();
 
     static Stand()
     {
@@ -23,6 +24,11 @@ static class Stand
         Broker.Start(IPAddress.Loopback, 0);
         Domain = new DomainServer(new List<string>(), Broker.Port);
         Domain.Start(IPAddress.Loopback, 0);
+        Md.AddUser("demo", "demo-pass");
+        Md.AddInstruments(new[] { "CME,ESZ6,0.25,1,0.25,ES,ES,202612,Future", "CME,NQZ6,0.25,1,0.25,NQ,NQ,202612,Future",
+            "CBOT,ZNZ6,0.015625,2,0.015625,ZN,ZN,202612,Future" });
+        Md.Start(IPAddress.Loopback, 0);
+        Md.Register(Broker, MarketDataServer.DEF_NAME);
     }
 
     public static string At(int port) => "127.0.0.1:" + port;
@@ -40,10 +46,10 @@ static class Stand
         return ZENBERIXVerseGenerator.create(adminName);
     }
 
-    public static void Until(Func<bool> condition)
+    public static void Until(Func<bool> condition, [System.Runtime.CompilerServices.CallerLineNumber] int line = 0)
     {
         for (int i = 0; i < 100 && !condition(); i++) Thread.Sleep(50);
-        Assert.True(condition());
+        Assert.True(condition(), "condition at line " + line);
     }
 }
 

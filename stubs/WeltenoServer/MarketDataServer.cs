@@ -5,6 +5,7 @@
 // with 32767 = name, the mark echoed, 32764 = rp code (0 = ok) and 32766 = "" (analysis/wire.md 2.5).
 //   {0:"are_you_there", 32752:secs, 32752:usecs}        -> {32767, 32752.., 50100, 50101, 32766:""}
 //   {0:"set_device_*"/"set_io_device_remote_info", ..}   -> nothing (no mark)
+//   {0:"destroy_device"} (the client closing its device)  -> the connection is closed (the runtime's destroy_device page)
 //   {0:"login", 31003:user, 30004:MD5(password) "X2" '-'} -> 32764 "0", or LOGIN_REFUSED (unknown user, wrong password)
 //   {0:"login_info"}, {0:"ping"}                         -> 31003:user / nothing, 32764 "0"
 //   {0:"price_ref_data", (10101:exch, 10100:sym)..}      -> one data NM per known instrument: 10101, 10100, 54384 feed to
@@ -57,6 +58,7 @@ namespace WeltenoServer
 		public const string MRV_UNDERLYING_STK_RQ = "mrv_underlying_stk";
 		public const string SUBSCRIBE = "subscribe";
 		public const string UNSUBSCRIBE = "unsubscribe";
+		public const string DESTROY_DEVICE = "destroy_device";
 
 		// rp codes (32764)
 		public const int BAD_REQUEST = 6;
@@ -113,6 +115,7 @@ namespace WeltenoServer
 			public ZOutputStream oInflate, oDeflate;
 			public string sUser;
 			public bool bLoggedIn;
+			public bool bDestroyed;
 			public List<Subscription> oSubs = new List<Subscription>();
 		}
 
@@ -405,7 +408,7 @@ namespace WeltenoServer
 			try
 			{
 				byte[] ayFrame;
-				while ((ayFrame = Wire.ReadFrame(oStream)) != null)
+				while (!oClient.bDestroyed && (ayFrame = Wire.ReadFrame(oStream)) != null)
 				{
 					List<OMNM> oOut = new List<OMNM>();
 					foreach (OMNM oNM in Wire.Parse(decode(oClient, ayFrame)))
@@ -438,6 +441,11 @@ namespace WeltenoServer
 			if (sRq == Wire.PING_RQ)
 			{
 				oOut.Add(Wire.Pong(oNM));
+				return;
+			}
+			if (sRq == DESTROY_DEVICE)
+			{
+				oClient.bDestroyed = true;
 				return;
 			}
 			if (oNM.OMgetFieldCount(Wire.MARK) == 0)

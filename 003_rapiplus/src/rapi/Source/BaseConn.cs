@@ -537,12 +537,12 @@ namespace com.prideren.rapi
                 oInfo.AlertType = AlertType.LoginFailed;
                 oInfo.Message = Description() + " Login Failed.  Please contact the FCM/IB who issued your login id for assistance";
             }
-            invokeAlertCb(oInfo);
             if (PRI_eConnState == ConnState.LoginFailed)
             {
                 logout();
                 sessionLogout();
             }
+            invokeAlertCb(oInfo);
         }
 
         private void buildLoginSessionId()

@@ -4677,6 +4677,7 @@ namespace com.prideren.zenberix.om
             logAction("closed all other event tables");
             /* end logging */
             OMMisc.OMunsetTraceFile();
+            OMMisc.OMcloseLog();
             /* rethrow the exception if there was one. */
             if (oToThrow != null)
             {
