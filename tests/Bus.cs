@@ -17,6 +17,16 @@ static class Bus
         finally { ipcbus.DestroyBusConnector(id); }
     }
 
+    // the same through the stand-in library from another process (python's ctypes)
+    public static string ReadFromAnotherProcess(string name)
+    {
+        string lib = Path.Combine(Path.GetDirectoryName(new Uri(typeof(Bus).Assembly.CodeBase).LocalPath), "libipcbus.so");
+        var info = new System.Diagnostics.ProcessStartInfo("python3", "-c \"import ctypes,sys; l=ctypes.CDLL(sys.argv[1]); c=l.CreateBusConnector(); " +
+            "b=(ctypes.c_double*1)(); a=(ctypes.c_double*1)(); print(l.OpenBus(c, sys.argv[2].encode()) and l.GetQuotes(c, b, a) and '%r %r' % (b[0], a[0]))\" " +
+            lib + " " + name) { UseShellExecute = false, RedirectStandardOutput = true };
+        using (var process = System.Diagnostics.Process.Start(info)) return process.StandardOutput.ReadToEnd().Trim();
+    }
+
     public static string Unique(string prefix) => prefix + "." + Guid.NewGuid().ToString("N").Substring(0, 8);
 
     public static string Output(Action action)

@@ -1,4 +1,5 @@
 using Renvotia.Feed.Welteno.To.WelvoRix;
+using Renvotia.Feed.To.Ipcbus;
 using com.prideren.rapi;
 using System;
 using System.Collections.Generic;

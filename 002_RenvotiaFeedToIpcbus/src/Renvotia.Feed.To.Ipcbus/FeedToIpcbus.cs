@@ -31,7 +31,7 @@ namespace Renvotia.Feed.To.Ipcbus
 
                 string busName = instrumentName;
 
-                BusLists.Add(busName, busConnectorId);
+                BusLists[busName] = busConnectorId;
 
                 if (CreateBus(busConnectorId, busName))
                 {
