@@ -476,7 +476,8 @@ namespace com.prideren.rapi
         public void subscribe(string sExch, string sSym, SubscriptionFlags eFlags, object oContext)
         {
             REngineMeters m = INT_oEngineMeters;
-            meter(() => owner(PRI_oMdConn, "subscribe").subscribe(sExch, sSym, eFlags, oContext),
+            /* under the connection's lock, as the redo of a pending subscription takes it (SubscribeRqCtx) */
+            meter(() => { MdConn oConn = owner(PRI_oMdConn, "subscribe"); lock (oConn) oConn.subscribe(sExch, sSym, eFlags, oContext); },
                 ref m.PRO_iSubscribe, ref m.PRO_iSubscribeGood, ref m.PRO_iSubscribeBad);
         }
 
@@ -508,7 +509,7 @@ namespace com.prideren.rapi
         internal void subscribeDbo(string sExch, string sSym, double dPrice, object oContext)
         {
             REngineMeters m = INT_oEngineMeters;
-            meter(() => owner(PRI_oMdConn, "subscribeDbo").subscribeDbo(sExch, sSym, dPrice, oContext),
+            meter(() => { MdConn oConn = owner(PRI_oMdConn, "subscribeDbo"); lock (oConn) oConn.subscribeDbo(sExch, sSym, dPrice, oContext); },
                 ref m.PRO_iSubscribeDbo, ref m.PRO_iSubscribeDboGood, ref m.PRO_iSubscribeDboBad);
         }
 
