@@ -866,9 +866,6 @@ namespace com.prideren.rapi
         internal void invokeAggregatorCb(AggregatorInfo oInfo)
         { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.Aggregator(oInfo), ref m.PRO_iAggregator, ref m.PRO_iAggregatorGood, ref m.PRO_iAggregatorBad); }
 
-        internal void invokeAskQuoteCb(AskInfo oInfo)
-        { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.AskQuote(oInfo), ref m.PRO_iAskQuote, ref m.PRO_iAskQuoteGood, ref m.PRO_iAskQuoteBad); }
-
         internal void invokeAuxRefDataCb(AuxRefDataInfo oInfo)
         { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.AuxRefData(oInfo), ref m.PRO_iAuxRefData, ref m.PRO_iAuxRefDataGood, ref m.PRO_iAuxRefDataBad); }
 
@@ -881,20 +878,8 @@ namespace com.prideren.rapi
         internal void invokeBestBidQuoteCb(BidInfo oInfo)
         { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.BestBidQuote(oInfo), ref m.PRO_iBestBidQuote, ref m.PRO_iBestBidQuoteGood, ref m.PRO_iBestBidQuoteBad); }
 
-        internal void invokeBidQuoteCb(BidInfo oInfo)
-        { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.BidQuote(oInfo), ref m.PRO_iBidQuote, ref m.PRO_iBidQuoteGood, ref m.PRO_iBidQuoteBad); }
-
         internal void invokeBinaryContractListCb(BinaryContractListInfo oInfo)
         { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.BinaryContractList(oInfo), ref m.PRO_iBinaryContractList, ref m.PRO_iBinaryContractListGood, ref m.PRO_iBinaryContractListBad); }
-
-        internal void invokeCloseMidPriceCb(CloseMidPriceInfo oInfo)
-        { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.CloseMidPrice(oInfo), ref m.PRO_iCloseMidPrice, ref m.PRO_iCloseMidPriceGood, ref m.PRO_iCloseMidPriceBad); }
-
-        internal void invokeClosePriceCb(ClosePriceInfo oInfo)
-        { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.ClosePrice(oInfo), ref m.PRO_iClosePrice, ref m.PRO_iClosePriceGood, ref m.PRO_iClosePriceBad); }
-
-        internal void invokeClosingIndicatorCb(ClosingIndicatorInfo oInfo)
-        { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.ClosingIndicator(oInfo), ref m.PRO_iClosingIndicator, ref m.PRO_iClosingIndicatorGood, ref m.PRO_iClosingIndicatorBad); }
 
         internal void invokeDboCb(DboInfo oInfo)
         { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.Dbo(oInfo), ref m.PRO_iDbo, ref m.PRO_iDboGood, ref m.PRO_iDboBad); }
@@ -902,20 +887,8 @@ namespace com.prideren.rapi
         internal void invokeDboBookRebuildCb(DboBookRebuildInfo oInfo)
         { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.DboBookRebuild(oInfo), ref m.PRO_iDboBookRebuild, ref m.PRO_iDboBookRebuildGood, ref m.PRO_iDboBookRebuildBad); }
 
-        internal void invokeEndQuoteCb(EndQuoteInfo oInfo)
-        { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.EndQuote(oInfo), ref m.PRO_iEndQuote, ref m.PRO_iEndQuoteGood, ref m.PRO_iEndQuoteBad); }
-
         internal void invokeEquityOptionStrategyListCb(EquityOptionStrategyListInfo oInfo)
         { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.EquityOptionStrategyList(oInfo), ref m.PRO_iEquityOptionStrategyList, ref m.PRO_iEquityOptionStrategyListGood, ref m.PRO_iEquityOptionStrategyListBad); }
-
-        internal void invokeHighPriceCb(HighPriceInfo oInfo)
-        { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.HighPrice(oInfo), ref m.PRO_iHighPrice, ref m.PRO_iHighPriceGood, ref m.PRO_iHighPriceBad); }
-
-        internal void invokeHighBidPriceCb(HighBidPriceInfo oInfo)
-        { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.HighBidPrice(oInfo), ref m.PRO_iHighBidPrice, ref m.PRO_iHighBidPriceGood, ref m.PRO_iHighBidPriceBad); }
-
-        internal void invokeHighPriceLimitCb(HighPriceLimitInfo oInfo)
-        { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.HighPriceLimit(oInfo), ref m.PRO_iHighPriceLimit, ref m.PRO_iHighPriceLimitGood, ref m.PRO_iHighPriceLimitBad); }
 
         internal void invokeInstrumentByUnderlyingCb(InstrumentByUnderlyingInfo oInfo)
         { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.InstrumentByUnderlying(oInfo), ref m.PRO_iInstrumentByUnderlying, ref m.PRO_iInstrumentByUnderlyingGood, ref m.PRO_iInstrumentByUnderlyingBad); }
@@ -926,44 +899,11 @@ namespace com.prideren.rapi
         internal void invokeLimitOrderBookCb(OrderBookInfo oInfo)
         { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.LimitOrderBook(oInfo), ref m.PRO_iLimitOrderBook, ref m.PRO_iLimitOrderBookGood, ref m.PRO_iLimitOrderBookBad); }
 
-        internal void invokeLowPriceCb(LowPriceInfo oInfo)
-        { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.LowPrice(oInfo), ref m.PRO_iLowPrice, ref m.PRO_iLowPriceGood, ref m.PRO_iLowPriceBad); }
-
-        internal void invokeLowAskPriceCb(LowAskPriceInfo oInfo)
-        { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.LowAskPrice(oInfo), ref m.PRO_iLowAskPrice, ref m.PRO_iLowAskPriceGood, ref m.PRO_iLowAskPriceBad); }
-
-        internal void invokeLowPriceLimitCb(LowPriceLimitInfo oInfo)
-        { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.LowPriceLimit(oInfo), ref m.PRO_iLowPriceLimit, ref m.PRO_iLowPriceLimitGood, ref m.PRO_iLowPriceLimitBad); }
-
-        internal void invokeMarketModeCb(MarketModeInfo oInfo)
-        { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.MarketMode(oInfo), ref m.PRO_iMarketMode, ref m.PRO_iMarketModeGood, ref m.PRO_iMarketModeBad); }
-
-        internal void invokeMidPriceCb(MidPriceInfo oInfo)
-        { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.MidPrice(oInfo), ref m.PRO_iMidPrice, ref m.PRO_iMidPriceGood, ref m.PRO_iMidPriceBad); }
-
-        internal void invokeOpenInterestCb(OpenInterestInfo oInfo)
-        { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.OpenInterest(oInfo), ref m.PRO_iOpenInterest, ref m.PRO_iOpenInterestGood, ref m.PRO_iOpenInterestBad); }
-
-        internal void invokeOpenPriceCb(OpenPriceInfo oInfo)
-        { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.OpenPrice(oInfo), ref m.PRO_iOpenPrice, ref m.PRO_iOpenPriceGood, ref m.PRO_iOpenPriceBad); }
-
-        internal void invokeOpeningIndicatorCb(OpeningIndicatorInfo oInfo)
-        { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.OpeningIndicator(oInfo), ref m.PRO_iOpeningIndicator, ref m.PRO_iOpeningIndicatorGood, ref m.PRO_iOpeningIndicatorBad); }
-
         internal void invokeOptionListCb(OptionListInfo oInfo)
         { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.OptionList(oInfo), ref m.PRO_iOptionList, ref m.PRO_iOptionListGood, ref m.PRO_iOptionListBad); }
 
-        internal void invokePriceIncrUpdateCb(PriceIncrInfo oInfo)
-        { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.PriceIncrUpdate(oInfo), ref m.PRO_iPriceUpdate, ref m.PRO_iPriceUpdateGood, ref m.PRO_iPriceUpdateBad); }
-
-        internal void invokeProjectedSettlementPriceCb(ProjectedSettlementPriceInfo oInfo)
-        { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.ProjectedSettlementPrice(oInfo), ref m.PRO_iProjectedSettlementPrice, ref m.PRO_iProjectedSettlementPriceGood, ref m.PRO_iProjectedSettlementPriceBad); }
-
         internal void invokeRefDataCb(RefDataInfo oInfo)
         { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.RefData(oInfo), ref m.PRO_iRefData, ref m.PRO_iRefDataGood, ref m.PRO_iRefDataBad); }
-
-        internal void invokeSettlementPriceCb(SettlementPriceInfo oInfo)
-        { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.SettlementPrice(oInfo), ref m.PRO_iSettlementPrice, ref m.PRO_iSettlementPriceGood, ref m.PRO_iSettlementPriceBad); }
 
         internal void invokeStrategyCb(StrategyInfo oInfo)
         { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.Strategy(oInfo), ref m.PRO_iStrategy, ref m.PRO_iStrategyGood, ref m.PRO_iStrategyBad); }
@@ -976,12 +916,6 @@ namespace com.prideren.rapi
 
         internal void invokeTradePrintCb(TradeInfo oInfo)
         { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.TradePrint(oInfo), ref m.PRO_iTradePrint, ref m.PRO_iTradePrintGood, ref m.PRO_iTradePrintBad); }
-
-        internal void invokeTradeVolumeCb(TradeVolumeInfo oInfo)
-        { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.TradeVolume(oInfo), ref m.PRO_iTradeVolume, ref m.PRO_iTradeVolumeGood, ref m.PRO_iTradeVolumeBad); }
-
-        internal void invokeUserDefinedSpreadCreateCb(UserDefinedSpreadCreateInfo oInfo)
-        { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.UserDefinedSpreadCreate(oInfo), ref m.PRO_iUserDefinedSpreadCreate, ref m.PRO_iUserDefinedSpreadCreateGood, ref m.PRO_iUserDefinedSpreadCreateBad); }
 
         internal void invokeUserProfileCb(UserProfileInfo oInfo)
         { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.UserProfile(oInfo), ref m.PRO_iUserProfile, ref m.PRO_iUserProfileGood, ref m.PRO_iUserProfileBad); }
@@ -1008,29 +942,14 @@ namespace com.prideren.rapi
         internal void invokeAccountListCb(AccountListInfo oInfo)
         { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.AccountList(oInfo), ref m.PRO_iAccountList, ref m.PRO_iAccountListGood, ref m.PRO_iAccountListBad); }
 
-        internal void invokeAccountUpdateCb(AccountUpdateInfo oInfo)
-        { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.AccountUpdate(oInfo), ref m.PRO_iAccountUpdate, ref m.PRO_iAccountUpdateGood, ref m.PRO_iAccountUpdateBad); }
-
         internal void invokeAssignedUserListCb(AssignedUserListInfo oInfo)
         { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.AssignedUserList(oInfo), ref m.PRO_iAssignedUserList, ref m.PRO_iAssignedUserListGood, ref m.PRO_iAssignedUserListBad); }
-
-        internal void invokeAutoLiquidateCb(AutoLiquidateInfo oInfo)
-        { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.AutoLiquidate(oInfo), ref m.PRO_iAutoLiquidate, ref m.PRO_iAutoLiquidateGood, ref m.PRO_iAutoLiquidateBad); }
-
-        internal void invokeBracketReplayCb(BracketReplayInfo oInfo)
-        { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.BracketReplay(oInfo), ref m.PRO_iBracketReplay, ref m.PRO_iBracketReplayGood, ref m.PRO_iBracketReplayBad); }
-
-        internal void invokeBracketTierModifyCb(BracketTierModifyInfo oInfo)
-        { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.BracketTierModify(oInfo), ref m.PRO_iBracketTierModify, ref m.PRO_iBracketTierModifyGood, ref m.PRO_iBracketTierModifyBad); }
 
         internal void invokeBracketUpdateCb(BracketInfo oInfo)
         { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.BracketUpdate(oInfo), ref m.PRO_iBracketUpdate, ref m.PRO_iBracketUpdateGood, ref m.PRO_iBracketUpdateBad); }
 
         internal void invokeEasyToBorrowCb(EasyToBorrowInfo oInfo)
         { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.EasyToBorrow(oInfo), ref m.PRO_iEasyToBorrow, ref m.PRO_iEasyToBorrowGood, ref m.PRO_iEasyToBorrowBad); }
-
-        internal void invokeEasyToBorrowListCb(EasyToBorrowListInfo oInfo)
-        { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.EasyToBorrowList(oInfo), ref m.PRO_iEasyToBorrowList, ref m.PRO_iEasyToBorrowListGood, ref m.PRO_iEasyToBorrowListBad); }
 
         internal void invokeExchangeListCb(ExchangeListInfo oInfo)
         { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.ExchangeList(oInfo), ref m.PRO_iExchangeList, ref m.PRO_iExchangeListGood, ref m.PRO_iExchangeListBad); }
@@ -1043,15 +962,6 @@ namespace com.prideren.rapi
 
         internal void invokeLineUpdateCb(LineInfo oInfo)
         { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.LineUpdate(oInfo), ref m.PRO_iLineUpdate, ref m.PRO_iLineUpdateGood, ref m.PRO_iLineUpdateBad); }
-
-        internal void invokeOpenOrderReplayCb(OrderReplayInfo oInfo)
-        { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.OpenOrderReplay(oInfo), ref m.PRO_iOpenOrderReplay, ref m.PRO_iOpenOrderReplayGood, ref m.PRO_iOpenOrderReplayBad); }
-
-        internal void invokeOrderHistoryDatesCb(OrderHistoryDatesInfo oInfo)
-        { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.OrderHistoryDates(oInfo), ref m.PRO_iOrderHistoryDates, ref m.PRO_iOrderHistoryDatesGood, ref m.PRO_iOrderHistoryDatesBad); }
-
-        internal void invokeOrderReplayCb(OrderReplayInfo oInfo)
-        { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.OrderReplay(oInfo), ref m.PRO_iOrderReplay, ref m.PRO_iOrderReplayGood, ref m.PRO_iOrderReplayBad); }
 
         internal void invokePasswordChangeCb(PasswordChangeInfo oInfo)
         { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.PasswordChange(oInfo), ref m.PRO_iPasswordChange, ref m.PRO_iPasswordChangeGood, ref m.PRO_iPasswordChangeBad); }
@@ -1068,29 +978,17 @@ namespace com.prideren.rapi
         internal void invokePositionExitCb(PositionExitInfo oInfo)
         { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.PositionExit(oInfo), ref m.PRO_iPositionExit, ref m.PRO_iPositionExitGood, ref m.PRO_iPositionExitBad); }
 
-        internal void invokeProductRmsListCb(ProductRmsListInfo oInfo)
-        { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.ProductRmsList(oInfo), ref m.PRO_iProductRmsList, ref m.PRO_iProductRmsListGood, ref m.PRO_iProductRmsListBad); }
-
         internal void invokeQuoteCb(QuoteInfo oInfo)
         { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.Quote(oInfo), ref m.PRO_iQuoteInfo, ref m.PRO_iQuoteInfoGood, ref m.PRO_iQuoteInfoBad); }
 
         internal void invokeQuoteCb(QuoteReport oReport)
         { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.Quote(oReport), ref m.PRO_iQuoteReport, ref m.PRO_iQuoteReportGood, ref m.PRO_iQuoteReportBad); }
 
-        internal void invokeQuoteReplayCb(QuoteReplayInfo oInfo)
-        { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.QuoteReplay(oInfo), ref m.PRO_iQuoteReplay, ref m.PRO_iQuoteReplayGood, ref m.PRO_iQuoteReplayBad); }
-
-        internal void invokeSingleOrderReplayCb(SingleOrderReplayInfo oInfo)
-        { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.SingleOrderReplay(oInfo), ref m.PRO_iSingleOrderReplay, ref m.PRO_iSingleOrderReplayGood, ref m.PRO_iSingleOrderReplayBad); }
-
         internal void invokeSodUpdateCb(SodReport oReport)
         { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.SodUpdate(oReport), ref m.PRO_iSodUpdate, ref m.PRO_iSodUpdateGood, ref m.PRO_iSodUpdateBad); }
 
         internal void invokeTradeRouteCb(TradeRouteInfo oInfo)
         { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.TradeRoute(oInfo), ref m.PRO_iTradeRoute, ref m.PRO_iTradeRouteGood, ref m.PRO_iTradeRouteBad); }
-
-        internal void invokeTradeRouteListCb(TradeRouteListInfo oInfo)
-        { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.TradeRouteList(oInfo), ref m.PRO_iTradeRouteList, ref m.PRO_iTradeRouteListGood, ref m.PRO_iTradeRouteListBad); }
 
         internal void invokeUserCb(UserInfo oInfo)
         { RCallbackMeters m = INT_oCallbackMeters; invoke(c => c.User(oInfo), ref m.PRO_iUser, ref m.PRO_iUserGood, ref m.PRO_iUserBad); }
