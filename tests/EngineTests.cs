@@ -24,14 +24,14 @@ public class EngineTests
         public bool Has(AlertType type) => Alerts.Any(a => a.AlertType == type && a.ConnectionId == ConnectionId.MarketData);
     }
 
-    static REngine Engine(string name)
+    static REngine Engine(string name, string admin = null)
     {
         OMPrimal.PRO_bLicensed = true;
         return new REngine(new REngineParams
         {
             AppName = name, AppVersion = "1.0", DomainName = "test_domain", DmnSrvrAddr = Stand.At(Stand.Domain.Port),
             LicSrvrAddr = Stand.At(Stand.Licence.Port), LocBrokAddr = Stand.At(Stand.Broker.Port),
-            LoggerAddr = Stand.At(Stand.Logger.Port), LogFilePath = Path.Combine(Path.GetTempPath(), name + ".log")
+            LoggerAddr = Stand.At(Stand.Logger.Port), LogFilePath = Path.Combine(Path.GetTempPath(), name + ".log"), AdmCnnctPt = admin
         });
     }
 
@@ -105,11 +105,12 @@ public class EngineTests
     }
 
     [Fact]
-    public void RapiPagesRunThroughTheAdminConnector()
+    public void AdminClientRegistersAndRapiPagesRunThroughTheAdminConnector()
     {
-        REngine engine = Engine("engine_pages");
+        REngine engine = Engine("engine_pages", AdminServer.DEF_NAME);
         try
         {
+            Stand.Until(() => Stand.Admin.Registered.Contains("engine_pages@test_domain"));
             Assert.Equal(0, AdminTool.Run("engine_pages", Stand.At(Stand.Broker.Port), "enable_trading", null, out string text));
             Assert.Contains("Trading was already enabled.", text);
             Assert.Equal(0, AdminTool.Run("engine_pages", Stand.At(Stand.Broker.Port), "reset_meters", null, out text));

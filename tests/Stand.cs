@@ -15,6 +15,7 @@ static class Stand
     public static readonly LocationBroker Broker = new LocationBroker();
     public static readonly DomainServer Domain;
     public static readonly MarketDataServer Md = new MarketDataServer();
+    public static readonly AdminServer Admin = new AdminServer();
 
     static Stand()
     {
@@ -29,6 +30,8 @@ static class Stand
             "CBOT,ZNZ6,0.015625,2,0.015625,ZN,ZN,202612,Future" });
         Md.Start(IPAddress.Loopback, 0);
         Md.Register(Broker, MarketDataServer.DEF_NAME);
+        Admin.Start(IPAddress.Loopback, 0);
+        Broker.Register(AdminServer.DEF_NAME, Admin.Address);
     }
 
     public static string At(int port) => "127.0.0.1:" + port;

@@ -6,13 +6,13 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using com.prideren.rapi;
 using com.prideren.zenberix.om;
 
 namespace WeltenoServer
 {
 	internal static class AdminTool
 	{
-		public const int TEXT = 20008;
 		public const string DEF_LB = "127.0.0.1:64100";
 
 		// runs sPage on sTarget; sText gets the reply text, one line per 20008 value; returns the page's error code
@@ -23,17 +23,17 @@ namespace WeltenoServer
 			if (oAddr.OMgetType() == 1)
 			{
 				OMNM oRq = new OMNM();
-				oRq.OMaddData(Wire.RQ_NAME, LocationBroker.RESOLVE_RQ);
+				oRq.OMaddData(Fields.COMMON_USE_REQUEST_ID, LocationBroker.RESOLVE_RQ);
 				oRq.OMaddData(LocationBroker.NAME, sTarget);
 				List<OMNM> oRp = ask(OMResolver.parseAddr(sLbAddr ?? DEF_LB), null, OMTags.DO_NOT_AUTHENTICATE, oRq);
 				OMNM oLast = oRp[oRp.Count - 1];
 				if (code(oLast) != 0)
-					throw OMErrors.OMcreate(7, "AdminTool", "resolve " + sTarget + ": " + oLast.OMgetDataString(Wire.RP_CODE, 1));
+					throw OMErrors.OMcreate(7, "AdminTool", "resolve " + sTarget + ": " + oLast.OMgetDataString(OMTags.OM_FIELD_ERROR, 1));
 				oAddr = OMResolver.parseAddr(Wire.Get(oLast, LocationBroker.ADDR));
 			}
 
 			OMNM oPageRq = new OMNM();
-			oPageRq.OMaddData(Wire.RQ_NAME, sPage);
+			oPageRq.OMaddData(Fields.COMMON_USE_REQUEST_ID, sPage);
 			oPageRq.OMaddData(OMUtilityConstants.OM_TM_TEXT_TYPE, "english");
 			if (oFields != null)
 				foreach (KeyValuePair<int, string> oField in oFields)
@@ -42,7 +42,7 @@ namespace WeltenoServer
 
 			StringBuilder oBuf = new StringBuilder();
 			foreach (OMNM oNM in oReply)
-				foreach (string sLine in Wire.GetAll(oNM, TEXT))
+				foreach (string sLine in Wire.GetAll(oNM, OMUtilityConstants.OM_TM_TEXT_DATA))
 					oBuf.Append(sLine.TrimEnd('\n')).Append('\n');
 			sText = oBuf.ToString();
 			return code(oReply[oReply.Count - 1]);
@@ -51,7 +51,7 @@ namespace WeltenoServer
 		// 32766: one (empty) value = success, else code then text
 		private static int code(OMNM oNM)
 		{
-			return oNM.OMgetFieldCount(Wire.RP_CODE) < 2 ? 0 : Convert.ToInt32(Wire.Get(oNM, Wire.RP_CODE));
+			return oNM.OMgetFieldCount(OMTags.OM_FIELD_ERROR) < 2 ? 0 : Convert.ToInt32(Wire.Get(oNM, OMTags.OM_FIELD_ERROR));
 		}
 
 		// one request on a new connection; the reply NMs up to the one that carries 32766
@@ -73,7 +73,7 @@ namespace WeltenoServer
 					do
 					{
 						oList.Add(oNM.OMcopy());
-						if (oNM.OMgetFieldCount(Wire.RP_CODE) > 0)
+						if (oNM.OMgetFieldCount(OMTags.OM_FIELD_ERROR) > 0)
 							return oList;
 					} while (oNM.OMnext());
 				}

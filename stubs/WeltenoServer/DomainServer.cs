@@ -28,7 +28,7 @@ namespace WeltenoServer
 		{
 			OMNM oRp = Wire.Reply(oRq);
 			if (sRq != DOMAIN_RQ)
-				return Wire.Fail(oRp, LocationBroker.ERR_CODE, "unknown request " + sRq);
+				return Wire.Fail(oRp, OMErrors.OM_BADARGS, "unknown request " + sRq);
 			oRq.OMcopyField(oRp, LocationBroker.NAME);
 			List<string> oBrokers = PRI_oBrokers;
 			if (oBrokers.Count == 0)

@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
 using System.Text;
+using com.prideren.rapi;
 using com.prideren.zenberix.om;
 
 namespace WeltenoServer
@@ -39,10 +40,10 @@ namespace WeltenoServer
 			}
 
 			// frame 1: 'R' 'U' | uint16 BE len | name (LicSrvr.authenticate sends "license_checker")
-			byte[] ayAuth = readRest(oStream, ayHead);
+			byte[] ayAuth = Wire.ReadRest(oStream, ayHead);
 			if (ayAuth == null)
 				return;
-			bool bAuth = ayAuth.Length >= 4 && ayAuth[0] == 'R' && ayAuth[1] == 'U';
+			bool bAuth = Wire.IsAuthRequest(ayAuth);
 			Program.Log(PRO_sRole, bAuth ? "auth " + Encoding.ASCII.GetString(ayAuth, 4, ayAuth.Length - 4) : "no auth request");
 			Wire.WriteFrame(oStream, bAuth ? OMTags.AUTH_REPLY_YES : OMTags.AUTH_REPLY_NO);
 			if (!bAuth)
@@ -72,19 +73,11 @@ namespace WeltenoServer
 			{
 				oNMs = null;
 			}
-			if (oNMs == null || oNMs.Count == 0 || Wire.Get(oNMs[0], Wire.RQ_NAME) == null)
+			if (oNMs == null || oNMs.Count == 0 || Wire.Get(oNMs[0], Fields.COMMON_USE_REQUEST_ID) == null)
 				return OMTags.AUTH_REPLY_NO;
 			if (Program.bVerbose)
 				Program.Log(PRO_sRole, "<- " + Wire.Dump(oNMs[0]));
 			return Wire.Join(new[] { Wire.Fail(Wire.Reply(oNMs[0]), REFUSED_CODE, REFUSED_TEXT) });
-		}
-
-		private static byte[] readRest(NetworkStream oStream, byte[] ayLen)
-		{
-			long lLen = ((long)ayLen[0] << 24) | ((long)ayLen[1] << 16) | ((long)ayLen[2] << 8) | ayLen[3];
-			if (lLen > int.MaxValue)
-				throw new System.IO.IOException("frame length " + lLen);
-			return Wire.ReadAll(oStream, (int)lLen);
 		}
 
 		private static string readHttpHeader(NetworkStream oStream, string sStart)

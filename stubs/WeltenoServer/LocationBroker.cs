@@ -15,9 +15,9 @@ namespace WeltenoServer
 {
 	internal class LocationBroker : NmRole
 	{
+		// the resolver's fields and requests (private in OMResolver)
 		public const int NAME = 30110;
 		public const int ADDR = 30101;
-		public const int ERR_CODE = 6;
 
 		public const string RESOLVE_RQ = "resolve";
 		public const string UPDATE_RQ = "update";
@@ -59,9 +59,9 @@ namespace WeltenoServer
 			string sName = Wire.Get(oRq, NAME);
 			string sAddr = Wire.Get(oRq, ADDR);
 			if (sRq != RESOLVE_RQ && sRq != UPDATE_RQ && sRq != DELETE_RQ)
-				return Wire.Fail(oRp, ERR_CODE, "unknown request " + sRq);
+				return Wire.Fail(oRp, OMErrors.OM_BADARGS, "unknown request " + sRq);
 			if (string.IsNullOrEmpty(sName))
-				return Wire.Fail(oRp, ERR_CODE, "no name (field " + NAME + ")");
+				return Wire.Fail(oRp, OMErrors.OM_BADARGS, "no name (field " + NAME + ")");
 			oRp.OMaddData(NAME, sName);
 
 			if (sRq == RESOLVE_RQ)
@@ -70,7 +70,7 @@ namespace WeltenoServer
 				if (sAddr == null)
 				{
 					Program.Log(PRO_sRole, "resolve " + sName + ": unknown");
-					return Wire.Fail(oRp, ERR_CODE, "unknown name " + sName);
+					return Wire.Fail(oRp, OMErrors.OM_BADARGS, "unknown name " + sName);
 				}
 				Program.Log(PRO_sRole, "resolve " + sName + ": " + sAddr);
 				oRp.OMaddData(ADDR, sAddr);
@@ -79,13 +79,13 @@ namespace WeltenoServer
 			if (sRq == UPDATE_RQ)
 			{
 				if (string.IsNullOrEmpty(sAddr))
-					return Wire.Fail(oRp, ERR_CODE, "no address (field " + ADDR + ")");
+					return Wire.Fail(oRp, OMErrors.OM_BADARGS, "no address (field " + ADDR + ")");
 				Register(sName, sAddr);
 				oRp.OMaddData(ADDR, sAddr);
 				return Wire.Ok(oRp);
 			}
 			if (!Unregister(sName))
-				return Wire.Fail(oRp, ERR_CODE, "unknown name " + sName);
+				return Wire.Fail(oRp, OMErrors.OM_BADARGS, "unknown name " + sName);
 			return Wire.Ok(oRp);
 		}
 	}

@@ -6,22 +6,22 @@
 //   {0:"are_you_there", 32752:secs, 32752:usecs}        -> {32767, 32752.., 50100, 50101, 32766:""}
 //   {0:"set_device_*"/"set_io_device_remote_info", ..}   -> nothing (no mark)
 //   {0:"destroy_device"} (the client closing its device)  -> the connection is closed (the runtime's destroy_device page)
-//   {0:"login", 31003:user, 30004:MD5(password) "X2" '-'} -> 32764 "0", or LOGIN_REFUSED (unknown user, wrong password)
+//   {0:"login", 31003:user, 30004:MD5(password) "X2" '-'} -> 32764 "0", or "1003" (unknown user, wrong password)
 //   {0:"login_info"}, {0:"ping"}                         -> 31003:user / nothing, 32764 "0"
 //   {0:"price_ref_data", (10101:exch, 10100:sym)..}      -> one data NM per known instrument: 10101, 10100, 54384 feed to
 //        quote price, 54385 its inverse, 54386 min tick, 54387 min feed price change, 54167 tick size type, 54940, 54950,
-//        749, 10116; the final NM has 32764 NOT_FOUND if one of them is unknown
+//        749, 10116; the final NM has 32764 "7" if one of them is unknown
 //   {0:"tick_size_table", 54167:type..}                  -> one data NM per known type: 54167, and per row 54386 min tick,
-//        54168 first price, 54170 its operator, 54169 last price, 54171 its operator; 32764 NOT_FOUND for an unknown type
+//        54168 first price, 54170 its operator, 54169 last price, 54171 its operator; 32764 "7" for an unknown type
 //   {0:"mrv", 10101, 10100}                              -> the subscription image (or reference data): a data NM and the
-//        final NM both with the instrument's reference and price reference data; 32764 NOT_FOUND if unknown; then the
+//        final NM both with the instrument's reference and price reference data; 32764 "7" if unknown; then the
 //        best bid and best ask known so far, each as an update, when the connection subscribed to them
 //   {0:"mrv_underlying"/"mrv_underlying_stk", [1026:underlying], [10101:exch], [67:expiration]}
 //                                                        -> one data NM (reference data) per instrument that matches;
-//        32764 NOT_FOUND if none
+//        32764 "7" if none
 //   {0:"subscribe"/"unsubscribe", <fid>:<value>.., 32762:<fid>..} -> kept per connection, no answer
-//   another request with a mark                          -> 32764 BAD_REQUEST, 32766 "6", "unknown request"
-// Data requests before a successful login end in 32764 NOT_LOGGED_IN. Quote updates (no 0, no 32767) go to each logged-in
+//   another request with a mark                          -> 32764 "6", 32766 "6", "unknown request"
+// Data requests before a successful login end in 32764 "11". Quote updates (no 0, no 32767) go to each logged-in
 // connection one of whose subscriptions they match (valued fields equal, wildcard fields present):
 //   best bid {10101, 10100, 22:price, 30:size, 50100:secs, 50101:usecs}, best ask {10101, 10100, 25:price, 31:size, ..}.
 // Prices are feed prices, sent as given; the client's price is feed price * fprice_to_qprice.
@@ -36,9 +36,9 @@ using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Security.Cryptography;
 using System.Text;
 using ComponentAce.Compression.Libs.zlib;
+using com.prideren.rapi;
 using com.prideren.zenberix.om;
 
 namespace WeltenoServer
@@ -47,53 +47,11 @@ namespace WeltenoServer
 	{
 		public const string DEF_NAME = "login_agent_tp_aws_europec";
 
-		// request names (the client's rapi Constants) and the subscription requests (ZenberixStreamEngine)
-		public const string LOGIN_RQ = "login";
-		public const string LOGIN_INFO_RQ = "login_info";
-		public const string PING_RQ = "ping";
-		public const string PRICE_REF_DATA_RQ = "price_ref_data";
-		public const string TICK_SIZE_TABLE_RQ = "tick_size_table";
-		public const string MRV_RQ = "mrv";
-		public const string MRV_UNDERLYING_RQ = "mrv_underlying";
-		public const string MRV_UNDERLYING_STK_RQ = "mrv_underlying_stk";
+		// the subscription requests (ZenberixStreamEngine) and the runtime's destroy_device page; the other request
+		// names, field ids and codes are the library's (Constants, Fields, FieldIds, OMErrors)
 		public const string SUBSCRIBE = "subscribe";
 		public const string UNSUBSCRIBE = "unsubscribe";
 		public const string DESTROY_DEVICE = "destroy_device";
-
-		// rp codes (32764)
-		public const int BAD_REQUEST = 6;
-		public const int NOT_FOUND = 7;
-		public const int NOT_LOGGED_IN = 11;
-		public const int LOGIN_REFUSED = 1003;
-
-		// field ids
-		public const int RP_STATUS = 32764;
-		public const int WILDCARD = 32762;
-		public const int USER = 31003;
-		public const int PASSWORD = 30004;
-		public const int EXCHANGE = 10101;
-		public const int SYMBOL = 10100;
-		public const int UNDERLYING = 1026;
-		public const int EXPIRATION = 67;
-		public const int PRODUCT_CODE = 749;
-		public const int INSTRUMENT_TYPE = 10116;
-		public const int DESCRIPTION = 3;
-		public const int CURRENCY = 54382;
-		public const int FPRICE_TO_QPRICE = 54384;
-		public const int QPRICE_TO_FPRICE = 54385;
-		public const int MIN_QPRICE_CHANGE = 54386;
-		public const int MIN_FPRICE_CHANGE = 54387;
-		public const int TICK_SIZE_TYPE = 54167;
-		public const int TICK_FIRST_PRICE = 54168;
-		public const int TICK_LAST_PRICE = 54169;
-		public const int TICK_FP_OPERATOR = 54170;
-		public const int TICK_LP_OPERATOR = 54171;
-		public const int FSIZE_TO_QSIZE = 54940;
-		public const int MIN_FSIZE_CHANGE = 54950;
-		public const int BID_PRICE = 22;
-		public const int BID_SIZE = 30;
-		public const int ASK_PRICE = 25;
-		public const int ASK_SIZE = 31;
 
 		private class Instrument
 		{
@@ -203,17 +161,6 @@ namespace WeltenoServer
 
 		// ---- registration with the location broker
 
-		public string Address
-		{
-			get
-			{
-				IPAddress oAddr = ((IPEndPoint)PRO_oListener.LocalEndpoint).Address;
-				if (oAddr.Equals(IPAddress.Any))
-					oAddr = IPAddress.Loopback;
-				return oAddr + ":" + Port;
-			}
-		}
-
 		// in process
 		public void Register(LocationBroker oBroker, string sName)
 		{
@@ -229,13 +176,13 @@ namespace WeltenoServer
 			using (TcpClient oTcp = new TcpClient(sBrokerAddr.Substring(0, iSep), int.Parse(sBrokerAddr.Substring(iSep + 1))))
 			{
 				OMNM oRq = new OMNM();
-				oRq.OMaddData(Wire.RQ_NAME, LocationBroker.UPDATE_RQ);
+				oRq.OMaddData(Fields.COMMON_USE_REQUEST_ID, LocationBroker.UPDATE_RQ);
 				oRq.OMaddData(LocationBroker.NAME, sName);
 				oRq.OMaddData(LocationBroker.ADDR, Address);
 				Wire.WriteFrame(oTcp.GetStream(), Wire.Join(new[] { oRq }));
 				byte[] ayRp = Wire.ReadFrame(oTcp.GetStream());
 				List<OMNM> oRp = ayRp == null ? new List<OMNM>() : Wire.Parse(ayRp);
-				if (oRp.Count == 0 || oRp[0].OMgetFieldCount(Wire.RP_CODE) != 1)
+				if (oRp.Count == 0 || oRp[0].OMgetFieldCount(OMTags.OM_FIELD_ERROR) != 1)
 					throw new IOException("the location broker " + sBrokerAddr + " refused " + sName);
 			}
 			PRI_sName = sName;
@@ -257,12 +204,12 @@ namespace WeltenoServer
 
 		public int PublishBid(string sExch, string sSym, string sPrice, string sSize)
 		{
-			return publish(sExch, sSym, BID_PRICE, BID_SIZE, sPrice, sSize, PRI_oLastBid);
+			return publish(sExch, sSym, Fields.BEST_BID_PRICE, Fields.BEST_BID_SIZE, sPrice, sSize, PRI_oLastBid);
 		}
 
 		public int PublishAsk(string sExch, string sSym, string sPrice, string sSize)
 		{
-			return publish(sExch, sSym, ASK_PRICE, ASK_SIZE, sPrice, sSize, PRI_oLastAsk);
+			return publish(sExch, sSym, Fields.BEST_ASK_PRICE, Fields.BEST_ASK_SIZE, sPrice, sSize, PRI_oLastAsk);
 		}
 
 		// one input line (see the top of the file); returns the number of messages sent
@@ -292,8 +239,9 @@ namespace WeltenoServer
 			lock (PRI_oClients)
 				foreach (Client oClient in PRI_oClients)
 					lock (oClient)
-						if (oClient.bLoggedIn && (matches(oClient, quoteFields(sExch, sSym, BID_PRICE, BID_SIZE, "0", "0")) ||
-							matches(oClient, quoteFields(sExch, sSym, ASK_PRICE, ASK_SIZE, "0", "0"))))
+						if (oClient.bLoggedIn &&
+							(matches(oClient, quoteFields(sExch, sSym, Fields.BEST_BID_PRICE, Fields.BEST_BID_SIZE, "0", "0")) ||
+							matches(oClient, quoteFields(sExch, sSym, Fields.BEST_ASK_PRICE, Fields.BEST_ASK_SIZE, "0", "0"))))
 							iCount++;
 			return iCount;
 		}
@@ -331,8 +279,8 @@ namespace WeltenoServer
 					iSent++;
 			}
 			if (Program.bVerbose || iSent > 0)
-				Program.Log(PRO_sRole, (iPriceFld == BID_PRICE ? "bid " : "ask ") + sExch + " " + sSym + " " + sPrice + " x " + sSize +
-					" -> " + iSent + " connection(s)");
+				Program.Log(PRO_sRole, (iPriceFld == Fields.BEST_BID_PRICE ? "bid " : "ask ") + sExch + " " + sSym + " " + sPrice +
+					" x " + sSize + " -> " + iSent + " connection(s)");
 			return iSent;
 		}
 
@@ -347,11 +295,12 @@ namespace WeltenoServer
 
 		private static Dictionary<int, string> quoteFields(string sExch, string sSym, int iPriceFld, int iSizeFld, string sPrice, string sSize)
 		{
-			long lUsecs = (DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).Ticks / 10;
+			int iSecs, iUsecs;
+			Utils.getTimestamp(out iSecs, out iUsecs);
 			return new Dictionary<int, string>
 			{
-				{ EXCHANGE, sExch }, { SYMBOL, sSym }, { iPriceFld, sPrice }, { iSizeFld, sSize },
-				{ Wire.SRVR_SECS, (lUsecs / 1000000).ToString() }, { Wire.SRVR_USECS, (lUsecs % 1000000).ToString() }
+				{ Fields.EXCHANGE, sExch }, { Fields.SYMBOL, sSym }, { iPriceFld, sPrice }, { iSizeFld, sSize },
+				{ Fields.SSBOE, iSecs.ToString() }, { Fields.USECS, iUsecs.ToString() }
 			};
 		}
 
@@ -385,7 +334,7 @@ namespace WeltenoServer
 			byte[] ayAuth = Wire.ReadFrame(oStream);
 			if (ayAuth == null)
 				return;
-			if (!(ayAuth.Length >= 4 && ayAuth[0] == 'R' && ayAuth[1] == 'U'))
+			if (!Wire.IsAuthRequest(ayAuth))
 			{
 				oClient.iEncoding = 2;
 				oClient.oInMem = new MemStream();
@@ -394,7 +343,7 @@ namespace WeltenoServer
 				oClient.oDeflate = new ZOutputStream(oClient.oOutMem, 6);
 				ayAuth = decode(oClient, ayAuth);
 			}
-			if (!(ayAuth.Length >= 4 && ayAuth[0] == 'R' && ayAuth[1] == 'U'))
+			if (!Wire.IsAuthRequest(ayAuth))
 			{
 				Program.Log(PRO_sRole, "no RU handshake, refused");
 				writeFrame(oClient, OMTags.AUTH_REPLY_NO);
@@ -428,7 +377,7 @@ namespace WeltenoServer
 
 		private void handle(Client oClient, OMNM oNM, List<OMNM> oOut)
 		{
-			string sRq = Wire.Get(oNM, Wire.RQ_NAME);
+			string sRq = Wire.Get(oNM, Fields.COMMON_USE_REQUEST_ID);
 			if (sRq == null)
 				return;
 			if (Program.bVerbose)
@@ -448,30 +397,31 @@ namespace WeltenoServer
 				oClient.bDestroyed = true;
 				return;
 			}
-			if (oNM.OMgetFieldCount(Wire.MARK) == 0)
+			if (oNM.OMgetFieldCount(OMTags.OM_FIELD_USER) == 0)
 				return;
 
 			int iFirst = oOut.Count;
-			if (sRq == LOGIN_RQ)
+			if (sRq == Constants.LOGIN_RQ)
 				login(oClient, oNM, oOut);
-			else if (sRq == PRICE_REF_DATA_RQ || sRq == TICK_SIZE_TABLE_RQ || sRq == MRV_RQ || sRq == MRV_UNDERLYING_RQ ||
-				sRq == MRV_UNDERLYING_STK_RQ || sRq == LOGIN_INFO_RQ || sRq == PING_RQ)
+			else if (sRq == Constants.PRICE_REF_DATA_RQ || sRq == Constants.TICK_SIZE_TABLE_RQ || sRq == Constants.MRV_REF_DATA_RQ ||
+				sRq == Constants.MRV_UNDERLYING_RQ || sRq == Constants.MRV_UNDERLYING_STK_RQ || sRq == Constants.LOGIN_INFO_RQ ||
+				sRq == Constants.PING_RQ)
 			{
 				if (!oClient.bLoggedIn)
-					oOut.Add(final(oNM, NOT_LOGGED_IN));
-				else if (sRq == PRICE_REF_DATA_RQ)
+					oOut.Add(final(oNM, Constants.MSG_SENT_BEFORE_SESSION_UP));
+				else if (sRq == Constants.PRICE_REF_DATA_RQ)
 					priceRefData(oNM, oOut);
-				else if (sRq == TICK_SIZE_TABLE_RQ)
+				else if (sRq == Constants.TICK_SIZE_TABLE_RQ)
 					tickSizeTable(oNM, oOut);
-				else if (sRq == MRV_RQ)
+				else if (sRq == Constants.MRV_REF_DATA_RQ)
 					mrv(oClient, oNM, oOut);
-				else if (sRq == LOGIN_INFO_RQ)
+				else if (sRq == Constants.LOGIN_INFO_RQ)
 				{
 					OMNM oRp = Wire.Reply(oNM);
-					oRp.OMaddData(USER, oClient.sUser);
+					oRp.OMaddData(FieldIds.MNM_USER, oClient.sUser);
 					oOut.Add(end(oRp, 0));
 				}
-				else if (sRq == PING_RQ)
+				else if (sRq == Constants.PING_RQ)
 					oOut.Add(final(oNM, 0));
 				else
 					underlying(oNM, oOut);
@@ -479,8 +429,8 @@ namespace WeltenoServer
 			else
 			{
 				OMNM oRp = Wire.Reply(oNM);
-				oRp.OMaddData(RP_STATUS, BAD_REQUEST.ToString());
-				oOut.Add(Wire.Fail(oRp, BAD_REQUEST, "unknown request " + sRq));
+				oRp.OMaddData(Fields.COMMON_USE_RESPONSE_STATUS, OMErrors.OM_BADARGS.ToString());
+				oOut.Add(Wire.Fail(oRp, OMErrors.OM_BADARGS, "unknown request " + sRq));
 			}
 			if (Program.bVerbose)
 				for (int i = iFirst; i < oOut.Count; i++)
@@ -489,12 +439,13 @@ namespace WeltenoServer
 
 		private void login(Client oClient, OMNM oRq, List<OMNM> oOut)
 		{
-			string sUser = Wire.Get(oRq, USER);
-			string sHash = Wire.Get(oRq, PASSWORD);
+			string sUser = Wire.Get(oRq, FieldIds.MNM_USER);
+			string sHash = Wire.Get(oRq, FieldIds.MNM_PASSWORD);
 			string sPassword;
 			bool bKnown;
 			lock (PRI_oUsers)
-				bKnown = sUser != null && PRI_oUsers.TryGetValue(sUser, out sPassword) && sHash == md5(sPassword);
+				bKnown = sUser != null && PRI_oUsers.TryGetValue(sUser, out sPassword) &&
+					sHash == Utils.EncryptDataToMd5HashAndFormat(sPassword, "X2", "-");
 			lock (oClient)
 			{
 				oClient.bLoggedIn = bKnown;
@@ -503,57 +454,50 @@ namespace WeltenoServer
 			Program.Log(PRO_sRole, "login " + sUser + (bKnown ? ": ok" : ": refused"));
 			OMNM oRp = Wire.Reply(oRq);
 			if (sUser != null)
-				oRp.OMaddData(USER, sUser);
-			oOut.Add(end(oRp, bKnown ? 0 : LOGIN_REFUSED));
-		}
-
-		// the client's Utils.EncryptDataToMd5HashAndFormat(password, "X2", "-")
-		private static string md5(string sPassword)
-		{
-			using (MD5 oMd5 = MD5.Create())
-				return BitConverter.ToString(oMd5.ComputeHash(Encoding.UTF8.GetBytes(sPassword)));
+				oRp.OMaddData(FieldIds.MNM_USER, sUser);
+			oOut.Add(end(oRp, bKnown ? 0 : OMErrors.OM_SECURITY));
 		}
 
 		private void priceRefData(OMNM oRq, List<OMNM> oOut)
 		{
 			int iCode = 0;
-			int iCount = Math.Min(oRq.OMgetFieldCount(EXCHANGE), oRq.OMgetFieldCount(SYMBOL));
+			int iCount = Math.Min(oRq.OMgetFieldCount(Fields.EXCHANGE), oRq.OMgetFieldCount(Fields.SYMBOL));
 			for (int i = 0; i < iCount; i++)
 			{
-				Instrument oInst = find(oRq.OMgetDataString(EXCHANGE, i), oRq.OMgetDataString(SYMBOL, i));
+				Instrument oInst = find(oRq.OMgetDataString(Fields.EXCHANGE, i), oRq.OMgetDataString(Fields.SYMBOL, i));
 				if (oInst == null)
 				{
-					iCode = NOT_FOUND;
+					iCode = OMErrors.OM_NOEXIST;
 					continue;
 				}
 				OMNM oRp = Wire.Reply(oRq);
 				addPrd(oRp, oInst);
 				oOut.Add(oRp);
 			}
-			oOut.Add(final(oRq, iCount == 0 ? BAD_REQUEST : iCode));
+			oOut.Add(final(oRq, iCount == 0 ? OMErrors.OM_BADARGS : iCode));
 		}
 
 		private void tickSizeTable(OMNM oRq, List<OMNM> oOut)
 		{
 			int iCode = 0;
-			for (int i = 0; i < oRq.OMgetFieldCount(TICK_SIZE_TYPE); i++)
+			for (int i = 0; i < oRq.OMgetFieldCount(FieldIds.MNM_TICK_SIZE_TYPE); i++)
 			{
-				string sType = oRq.OMgetDataString(TICK_SIZE_TYPE, i);
+				string sType = oRq.OMgetDataString(FieldIds.MNM_TICK_SIZE_TYPE, i);
 				List<string[]> oRows = tickRows(sType);
 				if (oRows == null)
 				{
-					iCode = NOT_FOUND;
+					iCode = OMErrors.OM_NOEXIST;
 					continue;
 				}
 				OMNM oRp = Wire.Reply(oRq);
-				oRp.OMaddData(TICK_SIZE_TYPE, sType);
+				oRp.OMaddData(FieldIds.MNM_TICK_SIZE_TYPE, sType);
 				foreach (string[] asRow in oRows)
 				{
-					oRp.OMaddData(MIN_QPRICE_CHANGE, asRow[0]);
-					oRp.OMaddData(TICK_FIRST_PRICE, asRow[1]);
-					oRp.OMaddData(TICK_FP_OPERATOR, asRow[2]);
-					oRp.OMaddData(TICK_LAST_PRICE, asRow[3]);
-					oRp.OMaddData(TICK_LP_OPERATOR, asRow[4]);
+					oRp.OMaddData(FieldIds.MNM_MIN_QPRICE_CHANGE, asRow[0]);
+					oRp.OMaddData(FieldIds.MNM_TICK_SIZE_FIRST_PRICE, asRow[1]);
+					oRp.OMaddData(FieldIds.MNM_TICK_SIZE_FP_OPERATOR, asRow[2]);
+					oRp.OMaddData(FieldIds.MNM_TICK_SIZE_LAST_PRICE, asRow[3]);
+					oRp.OMaddData(FieldIds.MNM_TICK_SIZE_LP_OPERATOR, asRow[4]);
 				}
 				oOut.Add(oRp);
 			}
@@ -577,17 +521,17 @@ namespace WeltenoServer
 		// image of a subscription (or reference data); then the sides known so far that the connection subscribed to
 		private void mrv(Client oClient, OMNM oRq, List<OMNM> oOut)
 		{
-			string sExch = Wire.Get(oRq, EXCHANGE);
-			string sSym = Wire.Get(oRq, SYMBOL);
+			string sExch = Wire.Get(oRq, Fields.EXCHANGE);
+			string sSym = Wire.Get(oRq, Fields.SYMBOL);
 			Instrument oInst = find(sExch, sSym);
 			if (oInst == null)
 			{
 				OMNM oFail = Wire.Reply(oRq);
 				if (sExch != null)
-					oFail.OMaddData(EXCHANGE, sExch);
+					oFail.OMaddData(Fields.EXCHANGE, sExch);
 				if (sSym != null)
-					oFail.OMaddData(SYMBOL, sSym);
-				oOut.Add(end(oFail, NOT_FOUND));
+					oFail.OMaddData(Fields.SYMBOL, sSym);
+				oOut.Add(end(oFail, OMErrors.OM_NOEXIST));
 				return;
 			}
 			OMNM oData = Wire.Reply(oRq);
@@ -612,9 +556,9 @@ namespace WeltenoServer
 
 		private void underlying(OMNM oRq, List<OMNM> oOut)
 		{
-			string sUnderlying = Wire.Get(oRq, UNDERLYING);
-			string sExch = Wire.Get(oRq, EXCHANGE);
-			string sExp = Wire.Get(oRq, EXPIRATION);
+			string sUnderlying = Wire.Get(oRq, FieldIds.MNM_UNDERLYING_SYMBOL);
+			string sExch = Wire.Get(oRq, Fields.EXCHANGE);
+			string sExp = Wire.Get(oRq, FieldIds.MNM_EXPIRATION_DATE);
 			List<Instrument> oFound = new List<Instrument>();
 			lock (PRI_oInstruments)
 				foreach (string sKey in PRI_oOrder)
@@ -631,7 +575,7 @@ namespace WeltenoServer
 				addRefData(oRp, oInst);
 				oOut.Add(oRp);
 			}
-			oOut.Add(final(oRq, oFound.Count == 0 ? NOT_FOUND : 0));
+			oOut.Add(final(oRq, oFound.Count == 0 ? OMErrors.OM_NOEXIST : 0));
 		}
 
 		private void subscription(Client oClient, OMNM oNM, bool bAdd)
@@ -640,11 +584,11 @@ namespace WeltenoServer
 			foreach (object oField in oNM.OMgetFieldList())
 			{
 				int iField = Convert.ToInt32(oField);
-				if (iField == Wire.RQ_NAME)
+				if (iField == Fields.COMMON_USE_REQUEST_ID)
 					continue;
-				if (iField == WILDCARD)
+				if (iField == FieldIds.MNM_FIELD_LIST)
 				{
-					foreach (string sField in Wire.GetAll(oNM, WILDCARD))
+					foreach (string sField in Wire.GetAll(oNM, FieldIds.MNM_FIELD_LIST))
 						oSub.oWildcards.Add(int.Parse(sField, CultureInfo.InvariantCulture));
 				}
 				else
@@ -657,7 +601,7 @@ namespace WeltenoServer
 				if (bAdd)
 					oClient.oSubs.Add(oSub);
 			}
-			if (Program.bVerbose || oSub.oWildcards.Contains(BID_PRICE) || oSub.oWildcards.Contains(ASK_PRICE))
+			if (Program.bVerbose || oSub.oWildcards.Contains(Fields.BEST_BID_PRICE) || oSub.oWildcards.Contains(Fields.BEST_ASK_PRICE))
 				Program.Log(PRO_sRole, (bAdd ? "subscribe " : "unsubscribe ") + oSub.sKey);
 		}
 
@@ -670,7 +614,7 @@ namespace WeltenoServer
 
 		private static OMNM end(OMNM oRp, int iCode)
 		{
-			oRp.OMaddData(RP_STATUS, iCode.ToString());
+			oRp.OMaddData(Fields.COMMON_USE_RESPONSE_STATUS, iCode.ToString());
 			return Wire.Ok(oRp);
 		}
 
@@ -678,26 +622,26 @@ namespace WeltenoServer
 		{
 			double dFtoq = double.Parse(oInst.sFtoq, CultureInfo.InvariantCulture);
 			double dMinTick = double.Parse(oInst.sMinTick, CultureInfo.InvariantCulture);
-			oNM.OMaddData(EXCHANGE, oInst.sExch);
-			oNM.OMaddData(SYMBOL, oInst.sSym);
-			oNM.OMaddData(FPRICE_TO_QPRICE, oInst.sFtoq);
-			oNM.OMaddData(QPRICE_TO_FPRICE, number(1.0 / dFtoq));
-			oNM.OMaddData(MIN_QPRICE_CHANGE, oInst.sMinTick);
-			oNM.OMaddData(MIN_FPRICE_CHANGE, number(dMinTick / dFtoq));
-			oNM.OMaddData(TICK_SIZE_TYPE, oInst.sTickType);
-			oNM.OMaddData(FSIZE_TO_QSIZE, "1");
-			oNM.OMaddData(MIN_FSIZE_CHANGE, "1");
-			add(oNM, PRODUCT_CODE, oInst.sProduct);
-			add(oNM, INSTRUMENT_TYPE, oInst.sType);
+			oNM.OMaddData(Fields.EXCHANGE, oInst.sExch);
+			oNM.OMaddData(Fields.SYMBOL, oInst.sSym);
+			oNM.OMaddData(FieldIds.MNM_FPRICE_TO_QPRICE, oInst.sFtoq);
+			oNM.OMaddData(FieldIds.MNM_QPRICE_TO_FPRICE, number(1.0 / dFtoq));
+			oNM.OMaddData(FieldIds.MNM_MIN_QPRICE_CHANGE, oInst.sMinTick);
+			oNM.OMaddData(FieldIds.MNM_MIN_FPRICE_CHANGE, number(dMinTick / dFtoq));
+			oNM.OMaddData(FieldIds.MNM_TICK_SIZE_TYPE, oInst.sTickType);
+			oNM.OMaddData(FieldIds.MNM_FSIZE_TO_QSIZE, "1");
+			oNM.OMaddData(FieldIds.MNM_MIN_FSIZE_CHANGE, "1");
+			add(oNM, FieldIds.MNM_PRODUCT_CODE, oInst.sProduct);
+			add(oNM, FieldIds.MNM_INSTRUMENT_TYPE, oInst.sType);
 		}
 
 		private static void addRefData(OMNM oNM, Instrument oInst)
 		{
 			addPrd(oNM, oInst);
-			add(oNM, UNDERLYING, oInst.sUnderlying);
-			add(oNM, EXPIRATION, oInst.sExpiration);
-			add(oNM, DESCRIPTION, oInst.sDescription);
-			add(oNM, CURRENCY, oInst.sCurrency);
+			add(oNM, FieldIds.MNM_UNDERLYING_SYMBOL, oInst.sUnderlying);
+			add(oNM, FieldIds.MNM_EXPIRATION_DATE, oInst.sExpiration);
+			add(oNM, FieldIds.MNM_SYMBOL_NAME, oInst.sDescription);
+			add(oNM, FieldIds.MNM_SYMBOL_CURRENCY, oInst.sCurrency);
 		}
 
 		private static void add(OMNM oNM, int iField, string sValue)

@@ -1,6 +1,7 @@
 // Stand-in for the Welteno servers the program names in Rithimic.startWelteno: licence server (TCP 56000, always
 // refuses), logger (UDP 45454, a sink), domain server (TCP 65000), location broker (TCP 64100, a name registry) and
-// market-data server (MarketDataServer.cs; it reads quotes from stdin, one a line, an empty line stops).
+// market-data server (MarketDataServer.cs; it reads quotes from stdin, one a line, an empty line stops); with the broker,
+// the admin server the programs' admin clients open (AdminServer.cs).
 // One process, one role per file; Enter stops it (with stdin closed it runs until killed). With --admin it is the stand-in
 // admin tool instead (AdminTool.cs).
 using System;
@@ -26,6 +27,7 @@ namespace WeltenoServer
 			"  port 0 (default) = any free port, negative = no market-data server; name default " + MarketDataServer.DEF_NAME + ",\n" +
 			"  registered with this broker (else the one of --lb); FILE lines: user:password / see MarketDataServer.cs;\n" +
 			"  stdin lines are quotes: \"exchange symbol bid ask [bid_size ask_size]\" or \"bid|ask exchange symbol price size\".\n" +
+			"admin server: " + AdminServer.DEF_NAME + " on any free port, registered with this broker (with --lb-port 0 left out).\n" +
 			"admin tool: WeltenoServer [--lb HOST:PORT] --admin TARGET PAGE [FIELD=VALUE]...\n" +
 			"  runs one page on the admin connector TARGET (a connection point name resolved with the location broker --lb,\n" +
 			"  default " + AdminTool.DEF_LB + ", or a literal HOST:PORT); FIELD is a field id; exit 0 = success, else the error code.";
@@ -107,6 +109,7 @@ namespace WeltenoServer
 			DomainServer oDomain = null;
 			LocationBroker oBroker = null;
 			MarketDataServer oMd = null;
+			AdminServer oAdmin = null;
 			List<string> oRoles = new List<string>();
 			try
 			{
@@ -147,6 +150,13 @@ namespace WeltenoServer
 					else oMd.Register(sLb ?? AdminTool.DEF_LB, sMdName);
 					oRoles.Add("market data " + sMdName + " tcp " + oMd.Port);
 				}
+				if (oBroker != null)
+				{
+					oAdmin = new AdminServer();
+					oAdmin.Start(oBind, 0);
+					oBroker.Register(AdminServer.DEF_NAME, oAdmin.Address);
+					oRoles.Add("admin server " + AdminServer.DEF_NAME + " tcp " + oAdmin.Port);
+				}
 			}
 			catch (Exception e)
 			{
@@ -168,6 +178,7 @@ namespace WeltenoServer
 			if (oDomain != null) oDomain.Stop();
 			if (oBroker != null) oBroker.Stop();
 			if (oMd != null) oMd.Close();
+			if (oAdmin != null) oAdmin.Stop();
 			Console.WriteLine("WeltenoServer stopped: " + (oLicence != null ? oLicence.iRefused : 0) + " licence request(s) refused, "
 				+ (oLogger != null ? oLogger.iDatagrams : 0) + " log datagram(s) received");
 			return 0;

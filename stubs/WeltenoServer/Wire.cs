@@ -7,23 +7,14 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using com.prideren.rapi;
 using com.prideren.zenberix.om;
 
 namespace WeltenoServer
 {
 	internal static class Wire
 	{
-		// the client's response conventions (analysis/wire.md 2.5)
-		public const int RQ_NAME = 0;
-		public const int MARK = 32760;
-		public const int CONTEXT = 32761;
-		public const int USER_DATA = 32765;
-		public const int RP_CODE = 32766;
-		public const int RP_NAME = 32767;
-		public const int HB_TIME = 32752;
-		public const int SRVR_SECS = 50100;
-		public const int SRVR_USECS = 50101;
-
+		// the heartbeat request (the library keeps its name private); the fields are the library's (OMTags.OM_FIELD_*)
 		public const string PING_RQ = "are_you_there";
 
 		// one frame: uint32 BE length, then the payload; null at end of stream
@@ -32,13 +23,19 @@ namespace WeltenoServer
 			byte[] ayLen = ReadAll(oIn, 4);
 			if (ayLen == null)
 				return null;
-			long lLen = ((long)ayLen[0] << 24) | ((long)ayLen[1] << 16) | ((long)ayLen[2] << 8) | ayLen[3];
-			if (lLen > int.MaxValue)
-				throw new IOException("frame length " + lLen);
-			byte[] ayData = ReadAll(oIn, (int)lLen);
+			byte[] ayData = ReadRest(oIn, ayLen);
 			if (ayData == null)
 				throw new IOException("stream closed inside a frame");
 			return ayData;
+		}
+
+		// the payload of a frame whose 4 length bytes were read already; null at end of stream
+		public static byte[] ReadRest(Stream oIn, byte[] ayLen)
+		{
+			long lLen = ((long)ayLen[0] << 24) | ((long)ayLen[1] << 16) | ((long)ayLen[2] << 8) | ayLen[3];
+			if (lLen > int.MaxValue)
+				throw new IOException("frame length " + lLen);
+			return ReadAll(oIn, (int)lLen);
 		}
 
 		public static byte[] ReadAll(Stream oIn, int iLen)
@@ -65,6 +62,12 @@ namespace WeltenoServer
 			Array.Copy(ayData, 0, ayFrame, 4, ayData.Length);
 			oOut.Write(ayFrame, 0, ayFrame.Length);
 			oOut.Flush();
+		}
+
+		// the RU frame of the handshake: 'R' 'U' | uint16 BE len | name
+		public static bool IsAuthRequest(byte[] ayData)
+		{
+			return ayData.Length >= 4 && ayData[0] == OMTags.AUTH_REQUEST[0] && ayData[1] == OMTags.AUTH_REQUEST[1];
 		}
 
 		// every OMNM of a payload, in order
@@ -109,24 +112,24 @@ namespace WeltenoServer
 		public static OMNM Reply(OMNM oRq)
 		{
 			OMNM oRp = new OMNM();
-			oRp.OMaddData(RP_NAME, Get(oRq, RQ_NAME));
-			oRq.OMcopyField(oRp, MARK);
-			oRq.OMcopyField(oRp, USER_DATA);
-			oRq.OMcopyField(oRp, CONTEXT);
+			oRp.OMaddData(OMTags.OM_FIELD_RESPONSE, Get(oRq, Fields.COMMON_USE_REQUEST_ID));
+			oRq.OMcopyField(oRp, OMTags.OM_FIELD_USER);
+			oRq.OMcopyField(oRp, OMTags.OM_FIELD_RP_LANG);
+			oRq.OMcopyField(oRp, OMTags.OM_FIELD_SYSTEM);
 			return oRp;
 		}
 
 		// end of response: one empty 32766 = success, or code then text
 		public static OMNM Ok(OMNM oRp)
 		{
-			oRp.OMaddData(RP_CODE, "");
+			oRp.OMaddData(OMTags.OM_FIELD_ERROR, "");
 			return oRp;
 		}
 
 		public static OMNM Fail(OMNM oRp, int iCode, string sText)
 		{
-			oRp.OMaddData(RP_CODE, iCode.ToString());
-			oRp.OMaddData(RP_CODE, sText);
+			oRp.OMaddData(OMTags.OM_FIELD_ERROR, iCode.ToString());
+			oRp.OMaddData(OMTags.OM_FIELD_ERROR, sText);
 			return oRp;
 		}
 
@@ -134,10 +137,11 @@ namespace WeltenoServer
 		public static OMNM Pong(OMNM oRq)
 		{
 			OMNM oRp = Reply(oRq);
-			oRq.OMcopyField(oRp, HB_TIME);
-			long lUsecs = (DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).Ticks / 10;
-			oRp.OMaddData(SRVR_SECS, (lUsecs / 1000000).ToString());
-			oRp.OMaddData(SRVR_USECS, (lUsecs % 1000000).ToString());
+			oRq.OMcopyField(oRp, OMTags.OM_FIELD_TIME_STAMP);
+			int iSecs, iUsecs;
+			Utils.getTimestamp(out iSecs, out iUsecs);
+			oRp.OMaddData(Fields.SSBOE, iSecs.ToString());
+			oRp.OMaddData(Fields.USECS, iUsecs.ToString());
 			return Ok(oRp);
 		}
 
@@ -171,6 +175,18 @@ namespace WeltenoServer
 		public int Port
 		{
 			get { return ((IPEndPoint)PRO_oListener.LocalEndpoint).Port; }
+		}
+
+		// the "host:port" clients reach it at (loopback when it listens on any address)
+		public string Address
+		{
+			get
+			{
+				IPAddress oAddr = ((IPEndPoint)PRO_oListener.LocalEndpoint).Address;
+				if (oAddr.Equals(IPAddress.Any))
+					oAddr = IPAddress.Loopback;
+				return oAddr + ":" + Port;
+			}
 		}
 
 		public void Start(IPAddress oBind, int iPort)
@@ -248,7 +264,7 @@ namespace WeltenoServer
 				List<OMNM> oReplies = new List<OMNM>();
 				foreach (OMNM oRq in Wire.Parse(ayFrame))
 				{
-					string sRq = Wire.Get(oRq, Wire.RQ_NAME);
+					string sRq = Wire.Get(oRq, Fields.COMMON_USE_REQUEST_ID);
 					if (sRq == null)
 						continue;
 					if (Program.bVerbose)

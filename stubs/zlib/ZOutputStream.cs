@@ -1,5 +1,5 @@
 // Stand-in for ComponentAce zlib (outside code): ZOutputStream as OMStream uses it. The compression is
-// done by System.IO.Compression.DeflateStream; this class adds the zlib header and Adler-32 trailer.
+// done by System.IO.Compression.DeflateStream; this class adds the zlib header.
 // Built with a level it deflates what is written into the given stream; built without one it
 // inflates what is written (a zlib stream, possibly in sync-flushed pieces) into the given stream.
 // DeflateStream.Flush does not sync-flush on net48/Mono, so each flushed piece is deflated on its own
@@ -24,8 +24,6 @@ namespace ComponentAce.Compression.Libs.zlib
 		private DeflateStream PRI_oInflate;
 		private MemStream PRI_oIn;
 		private bool PRI_bHeader;
-		private uint PRI_uAdlerA = 1;
-		private uint PRI_uAdlerB = 0;
 
 		public ZOutputStream(Stream oOut)
 		{
@@ -46,11 +44,6 @@ namespace ComponentAce.Compression.Libs.zlib
 		{
 			if (PRI_oPending != null)
 			{
-				for (int i = iOffset; i < iOffset + iCount; i++)
-				{
-					PRI_uAdlerA = (PRI_uAdlerA + ayData[i]) % 65521;
-					PRI_uAdlerB = (PRI_uAdlerB + PRI_uAdlerA) % 65521;
-				}
 				PRI_oPending.Write(ayData, iOffset, iCount);
 				if (FlushMode != zlibConst.Z_NO_FLUSH)
 				{
@@ -95,21 +88,6 @@ namespace ComponentAce.Compression.Libs.zlib
 				deflatePending();
 			}
 			PRI_oOut.Flush();
-		}
-
-		public void Close()
-		{
-			if (PRI_oPending != null)
-			{
-				deflatePending();
-				uint uAdler = (PRI_uAdlerB << 16) | PRI_uAdlerA;
-				PRI_oOut.Write(new byte[] { 0x03, 0x00, (byte) (uAdler >> 24), (byte) (uAdler >> 16), (byte) (uAdler >> 8), (byte) uAdler }, 0, 6);
-			}
-			else
-			{
-				PRI_oInflate.Dispose();
-			}
-			PRI_oOut.Close();
 		}
 
 		// deflates what was written since the last flush; the output ends byte-aligned after a sync mark

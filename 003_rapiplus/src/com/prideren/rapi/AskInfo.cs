@@ -94,22 +94,6 @@ public class AskInfo
    public AskInfo()
    {}
 
-   public void Dump( System.Text.StringBuilder sb )
-   {
-      sb.AppendFormat( "       AskInfo : \n" );
-      sb.AppendFormat( "        symbol : {0}\n", Symbol );
-      sb.AppendFormat( "      exchange : {0}\n", Exchange );
-      sb.AppendFormat( "         price : {0}\n", Price );
-      sb.AppendFormat( "          size : {0}\n", Size );
-      sb.AppendFormat( "  implied size : {0}\n", ImpliedSize );
-      sb.AppendFormat( "    lean price : {0}\n", LeanPrice );
-      sb.AppendFormat( "    num orders : {0}\n", NumOrders );
-      sb.AppendFormat( "   update type : {0}\n", UpdateType );
-      sb.AppendFormat( " callback type : {0}\n", CallbackType );
-      sb.AppendFormat( "       context : {0}\n", Context );
-      sb.AppendFormat( "     timestamp : {0}.{1:000000}\n", Ssboe, Usecs );
-   }
-
    internal AskInfo( OMNM oNM, PriceRefData oPrd, bool bDepth )
    {
       extract( oNM, oPrd, bDepth );
@@ -248,11 +232,6 @@ public class AskInfo
                   out PRI_iUsecs );
    }
   
-   internal static bool isMatch( OMNM oNM )
-   {
-      return isMatch( oNM, false );
-   }
-
    internal static bool isMatch(
       OMNM oNM,
       bool bDepth )

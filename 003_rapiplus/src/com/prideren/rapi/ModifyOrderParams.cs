@@ -34,8 +34,5 @@ namespace com.prideren.rapi
 		public string UserMsg { get { return PRI_sUserMsg; } set { PRI_sUserMsg = value; } }
 		public string WindowName { get { return PRI_sWindowName; } set { PRI_sWindowName = value; } }
 		public object Context { get { return PRI_oContext; } set { PRI_oContext = value; } }
-
-		public ModifyOrderParams() {
-		}
 	}
 }

@@ -94,7 +94,7 @@ namespace com.prideren.rapi
             PRI_oVerse = new ZENBERIXVerse(AppName, oParams.DmnSrvrAddr, oParams.LocBrokAddr ?? string.Empty,
                 oParams.LoggerAddr ?? string.Empty, oParams.DomainName, bLogFile ? "log_file" : "log_net",
                 bLogFile ? oParams.LogFilePath : null, null, bAdminClnt ? oParams.AdmCnnctPt : null, oParams.CertFile,
-                CertName, this, true, true, bAdminClnt, !string.IsNullOrEmpty(oParams.CertFile), false);
+                CertName, this, true, true, bAdminClnt, false, false); /* a plain admin client: the certificate serves an encrypted one */
 
             if (bLogFile)
             {

@@ -32,8 +32,5 @@ namespace com.prideren.rapi {
 		public double TriggerPrice { get { return PRI_dTriggerPrice; } set { PRI_dTriggerPrice = value; } }
 		public string UserMsg { get { return PRI_sUserMsg; } set { PRI_sUserMsg = value; } }
 		public object Context { get { return PRI_oContext; } set { PRI_oContext = value; } }
-
-		public StopLimitOrderParams() {
-		}
 	}
 }

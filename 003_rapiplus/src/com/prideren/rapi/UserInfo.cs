@@ -23,10 +23,6 @@ namespace com.prideren.rapi
         public CallbackType CallbackType { get { return PRI_eCallbackType; } set { PRI_eCallbackType = value; } }
         public object Context { get { return PRI_oContext; } set { PRI_oContext = value; } }
 
-        public UserInfo()
-        {
-        }
-
         internal UserInfo(OMNM oNM)
         {
             PRI_sUser = oNM.OMgetDataString(31003, 0);

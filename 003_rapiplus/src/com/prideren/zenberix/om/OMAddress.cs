@@ -11,10 +11,6 @@ namespace com.prideren.zenberix.om {
 		private int PRI_iType;
 		private IPAddress PRI_oIPAddress;
 
-		public OMAddress() {
-			PRI_iType = 1;
-		}
-
 		public OMAddress(OMAddress oAddr) {
 			PRI_sName = oAddr.PRI_sName;
 			PRI_sHost = oAddr.PRI_sHost;

@@ -97,7 +97,6 @@ namespace com.prideren.zenberix.om
 		public virtual void OMsetStreamMeters(OMStreamMeters oMeters) { PRO_oStreamMeters = oMeters; }
 		public virtual OMStreamMeters OMgetLifeTimeMeters() { return PRO_oLifeTimeMeters; }
 		public virtual void OMsetLifeTimeMeters(OMStreamMeters oMeters) { PRO_oLifeTimeMeters = oMeters; }
-		public virtual OMByteBuffer OMgetOutputBuffer() { return PRO_oOutputBuffer; }
 		public virtual void OMsetOutputBuffer(OMByteBuffer oBuffer) { PRO_oOutputBuffer = oBuffer; }
 
 		public virtual bool OMisInputEnabled()

@@ -73,11 +73,6 @@ namespace com.prideren.zenberix.om
 			return new OMLexRefEntry(sLexRef, sPage, oPage.OMgetHelp(), 0, isFullyQualifiedPage(sPage));
 		}
 
-		public virtual ZENBERIXVerse OMgetController()
-		{
-			return PRO_oController;
-		}
-
 		protected internal virtual void runPage(OMPage oPage, string sDeviceName, string sPage, OMNM oReadNM, OMMessage oWriteMsg, string sLang)
 		{
 			if (PRO_oController.OMpageLoggingEnabled())

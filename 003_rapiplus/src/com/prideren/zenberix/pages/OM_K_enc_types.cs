@@ -6,6 +6,5 @@ namespace com.prideren.zenberix.pages
 	internal class OM_K_enc_types
 	{
 		public const int CALLBACK = OMEnc.CALLBACK_TYPE;
-		public const int PAGE = OMEnc.PAGE_TYPE;
 	}
 }
