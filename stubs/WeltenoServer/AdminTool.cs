@@ -23,13 +23,13 @@ namespace WeltenoServer
 			if (oAddr.OMgetType() == 1)
 			{
 				OMNM oRq = new OMNM();
-				oRq.OMaddData(Fields.COMMON_USE_REQUEST_ID, LocationBroker.RESOLVE_RQ);
-				oRq.OMaddData(LocationBroker.NAME, sTarget);
+				oRq.OMaddData(Fields.COMMON_USE_REQUEST_ID, OMResolver.RQ_RESOLVE);
+				oRq.OMaddData(OMResolver.FLD_NAME, sTarget);
 				List<OMNM> oRp = ask(OMResolver.parseAddr(sLbAddr ?? DEF_LB), null, OMTags.DO_NOT_AUTHENTICATE, oRq);
 				OMNM oLast = oRp[oRp.Count - 1];
 				if (code(oLast) != 0)
 					throw OMErrors.OMcreate(7, "AdminTool", "resolve " + sTarget + ": " + oLast.OMgetDataString(OMTags.OM_FIELD_ERROR, 1));
-				oAddr = OMResolver.parseAddr(Wire.Get(oLast, LocationBroker.ADDR));
+				oAddr = OMResolver.parseAddr(Wire.Get(oLast, OMResolver.FLD_ADDRESS));
 			}
 
 			OMNM oPageRq = new OMNM();

@@ -13,8 +13,6 @@ namespace WeltenoServer
 {
 	internal class DomainServer : NmRole
 	{
-		public const string DOMAIN_RQ = "domain";
-
 		private readonly List<string> PRI_oBrokers;
 		private readonly int PRI_iBrokerPort;
 
@@ -27,15 +25,15 @@ namespace WeltenoServer
 		protected override OMNM answer(string sRq, OMNM oRq, Socket oSocket)
 		{
 			OMNM oRp = Wire.Reply(oRq);
-			if (sRq != DOMAIN_RQ)
+			if (sRq != OMResolver.RQ_DOMAIN)
 				return Wire.Fail(oRp, OMErrors.OM_BADARGS, "unknown request " + sRq);
-			oRq.OMcopyField(oRp, LocationBroker.NAME);
+			oRq.OMcopyField(oRp, OMResolver.FLD_NAME);
 			List<string> oBrokers = PRI_oBrokers;
 			if (oBrokers.Count == 0)
 				oBrokers = new List<string> { ((IPEndPoint)oSocket.LocalEndPoint).Address + ":" + PRI_iBrokerPort };
 			foreach (string sBroker in oBrokers)
-				oRp.OMaddData(LocationBroker.ADDR, sBroker);
-			Program.Log(PRO_sRole, "domain " + Wire.Get(oRq, LocationBroker.NAME) + ": " + string.Join("~", oBrokers));
+				oRp.OMaddData(OMResolver.FLD_ADDRESS, sBroker);
+			Program.Log(PRO_sRole, "domain " + Wire.Get(oRq, OMResolver.FLD_NAME) + ": " + string.Join("~", oBrokers));
 			return Wire.Ok(oRp);
 		}
 	}

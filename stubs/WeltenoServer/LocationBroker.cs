@@ -15,14 +15,6 @@ namespace WeltenoServer
 {
 	internal class LocationBroker : NmRole
 	{
-		// the resolver's fields and requests (private in OMResolver)
-		public const int NAME = 30110;
-		public const int ADDR = 30101;
-
-		public const string RESOLVE_RQ = "resolve";
-		public const string UPDATE_RQ = "update";
-		public const string DELETE_RQ = "delete";
-
 		private readonly Dictionary<string, string> PRI_oNames = new Dictionary<string, string>();
 
 		public LocationBroker() : base("broker")
@@ -56,15 +48,15 @@ namespace WeltenoServer
 		protected override OMNM answer(string sRq, OMNM oRq, Socket oSocket)
 		{
 			OMNM oRp = Wire.Reply(oRq);
-			string sName = Wire.Get(oRq, NAME);
-			string sAddr = Wire.Get(oRq, ADDR);
-			if (sRq != RESOLVE_RQ && sRq != UPDATE_RQ && sRq != DELETE_RQ)
+			string sName = Wire.Get(oRq, OMResolver.FLD_NAME);
+			string sAddr = Wire.Get(oRq, OMResolver.FLD_ADDRESS);
+			if (sRq != OMResolver.RQ_RESOLVE && sRq != OMResolver.RQ_UPDATE && sRq != OMResolver.RQ_DELETE)
 				return Wire.Fail(oRp, OMErrors.OM_BADARGS, "unknown request " + sRq);
 			if (string.IsNullOrEmpty(sName))
-				return Wire.Fail(oRp, OMErrors.OM_BADARGS, "no name (field " + NAME + ")");
-			oRp.OMaddData(NAME, sName);
+				return Wire.Fail(oRp, OMErrors.OM_BADARGS, "no name (field " + OMResolver.FLD_NAME + ")");
+			oRp.OMaddData(OMResolver.FLD_NAME, sName);
 
-			if (sRq == RESOLVE_RQ)
+			if (sRq == OMResolver.RQ_RESOLVE)
 			{
 				sAddr = Lookup(sName);
 				if (sAddr == null)
@@ -73,15 +65,15 @@ namespace WeltenoServer
 					return Wire.Fail(oRp, OMErrors.OM_BADARGS, "unknown name " + sName);
 				}
 				Program.Log(PRO_sRole, "resolve " + sName + ": " + sAddr);
-				oRp.OMaddData(ADDR, sAddr);
+				oRp.OMaddData(OMResolver.FLD_ADDRESS, sAddr);
 				return Wire.Ok(oRp);
 			}
-			if (sRq == UPDATE_RQ)
+			if (sRq == OMResolver.RQ_UPDATE)
 			{
 				if (string.IsNullOrEmpty(sAddr))
-					return Wire.Fail(oRp, OMErrors.OM_BADARGS, "no address (field " + ADDR + ")");
+					return Wire.Fail(oRp, OMErrors.OM_BADARGS, "no address (field " + OMResolver.FLD_ADDRESS + ")");
 				Register(sName, sAddr);
-				oRp.OMaddData(ADDR, sAddr);
+				oRp.OMaddData(OMResolver.FLD_ADDRESS, sAddr);
 				return Wire.Ok(oRp);
 			}
 			if (!Unregister(sName))

@@ -176,9 +176,9 @@ namespace WeltenoServer
 			using (TcpClient oTcp = new TcpClient(sBrokerAddr.Substring(0, iSep), int.Parse(sBrokerAddr.Substring(iSep + 1))))
 			{
 				OMNM oRq = new OMNM();
-				oRq.OMaddData(Fields.COMMON_USE_REQUEST_ID, LocationBroker.UPDATE_RQ);
-				oRq.OMaddData(LocationBroker.NAME, sName);
-				oRq.OMaddData(LocationBroker.ADDR, Address);
+				oRq.OMaddData(Fields.COMMON_USE_REQUEST_ID, OMResolver.RQ_UPDATE);
+				oRq.OMaddData(OMResolver.FLD_NAME, sName);
+				oRq.OMaddData(OMResolver.FLD_ADDRESS, Address);
 				Wire.WriteFrame(oTcp.GetStream(), Wire.Join(new[] { oRq }));
 				byte[] ayRp = Wire.ReadFrame(oTcp.GetStream());
 				List<OMNM> oRp = ayRp == null ? new List<OMNM>() : Wire.Parse(ayRp);
@@ -387,7 +387,7 @@ namespace WeltenoServer
 				subscription(oClient, oNM, sRq == SUBSCRIBE);
 				return;
 			}
-			if (sRq == Wire.PING_RQ)
+			if (sRq == OMResolver.RQ_PING)
 			{
 				oOut.Add(Wire.Pong(oNM));
 				return;

@@ -14,9 +14,6 @@ namespace WeltenoServer
 {
 	internal static class Wire
 	{
-		// the heartbeat request (the library keeps its name private); the fields are the library's (OMTags.OM_FIELD_*)
-		public const string PING_RQ = "are_you_there";
-
 		// one frame: uint32 BE length, then the payload; null at end of stream
 		public static byte[] ReadFrame(Stream oIn)
 		{
@@ -269,7 +266,7 @@ namespace WeltenoServer
 						continue;
 					if (Program.bVerbose)
 						Program.Log(PRO_sRole, "<- " + Wire.Dump(oRq));
-					OMNM oRp = sRq == Wire.PING_RQ ? Wire.Pong(oRq) : answer(sRq, oRq, oSocket);
+					OMNM oRp = sRq == OMResolver.RQ_PING ? Wire.Pong(oRq) : answer(sRq, oRq, oSocket);
 					if (Program.bVerbose)
 						Program.Log(PRO_sRole, "-> " + Wire.Dump(oRp));
 					oReplies.Add(oRp);

@@ -9,13 +9,13 @@ namespace com.prideren.zenberix.om {
 	internal class OMResolver : OMPrimal {
 		// requests (field 0) and the response fields; a response carries 32767 = request name
 		// and 32766 = "" (success) or code, text
-		private const string RQ_PING = "are_you_there";
-		private const string RQ_DOMAIN = "domain";
-		private const string RQ_RESOLVE = "resolve";
-		private const string RQ_UPDATE = "update";
-		private const string RQ_DELETE = "delete";
-		private const int FLD_NAME = 30110;      // the domain or connection point name asked about
-		private const int FLD_ADDRESS = 30101;   // "host:port"
+		internal const string RQ_PING = "are_you_there";
+		internal const string RQ_DOMAIN = "domain";
+		internal const string RQ_RESOLVE = "resolve";
+		internal const string RQ_UPDATE = "update";
+		internal const string RQ_DELETE = "delete";
+		internal const int FLD_NAME = 30110;      // the domain or connection point name asked about
+		internal const int FLD_ADDRESS = 30101;   // "host:port"
 
 		private const long DEF_LBI_TIMEOUT = 10000;   // millisecs
 
