@@ -103,7 +103,7 @@ namespace com.prideren.zenberix.om {
 				throw OMErrors.OMcreate(OMErrors.OM_IO_ERROR, this, "initServerStream");
 			}
 			catch (OMException oEx) {
-				if (oEx.OMgetFirstError() == OMErrors.OM_AUTH_FAILED) {
+				if (oEx.OMgetFirstError() == OMErrors.OM_AUTH_FAILED && PRO_oSocket != null) {
 					OMputMessage(OMMisc.OMcreateAuthResponse(false));
 				}
 				extinguish();
