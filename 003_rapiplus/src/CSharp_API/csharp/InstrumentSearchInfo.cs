@@ -20,6 +20,8 @@ namespace com.prideren.rapi {
 		public object Context { get { return PRI_oUserCtx; } set { PRI_oUserCtx = value; } }
 
 		public InstrumentSearchInfo() {
+			PRO_oTerms = new List<SearchTerm>();
+			PRO_oRefDataList = new List<RefDataInfo>();
 		}
 
         public void Dump(StringBuilder sb) {
