@@ -727,7 +727,8 @@ namespace com.prideren.rapi
       }
       if (string.IsNullOrEmpty(ToMarketWhenLimitPriceTouched) == false)
       {
-        if (ToMarketWhenLimitPriceTouched != "yes")
+        if (ToMarketWhenLimitPriceTouched != "yes" &&
+            ToMarketWhenLimitPriceTouched != "no")
         {
           return false;
         }
