@@ -2152,7 +2152,7 @@ namespace com.prideren.zenberix.omnechannel
 				{
 					try
 					{
-						sendMsg(oNm);
+						sendMsg(new OMNM(oMsg));
 					}
 					catch (OMException) {}
 				}
