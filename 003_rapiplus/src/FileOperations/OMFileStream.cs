@@ -41,7 +41,7 @@ namespace com.prideren.zenberix.om
 				}
 				else if (iType == 2)
 				{
-					initOMRawStream(new StreamWriter(new FileStream(sFileName, FileMode.OpenOrCreate, FileAccess.Write, FileShare.Write)));
+					initOMRawStream(new StreamWriter(new FileStream(sFileName, FileMode.Create, FileAccess.Write, FileShare.Write)));
 				}
 				else
 				{
