@@ -134,6 +134,8 @@ internal class OMByteBuffer : OMPrimal
         if (oInData == null)
             throw OMErrors.OMcreate(OMErrors.BADARGS, this,
                                     "OMappend");
+        if (oInData.PRO_ayData == null)
+            return;
         OMappend(oInData.PRO_ayData, oInData.PRO_iCurrentLen);
     }
 
