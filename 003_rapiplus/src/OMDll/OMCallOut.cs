@@ -136,7 +136,7 @@ internal class Scheduler
         {
             try 
             {
-                Thread.Sleep(new TimeSpan(10000L*PRI_lWakeTime));
+                Thread.Sleep(new TimeSpan(10000L*Math.Min(PRI_lWakeTime, int.MaxValue)));
             }
             catch (ThreadInterruptedException) 
             {
@@ -175,6 +175,14 @@ internal class Scheduler
             }
             catch (OMException) 
             {
+            }
+            catch (ThreadInterruptedException) 
+            {
+                if (!PRI_oCallOut.OMisRunning()) 
+                {
+                    break;
+                }
+                PRI_lWakeTime = BLINK;
             }
         }
         OMMisc.OMremoveFromProcGroup(Thread.CurrentThread);
