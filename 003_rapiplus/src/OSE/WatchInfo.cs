@@ -1330,7 +1330,7 @@ namespace com.prideren.zenberix.ose
 			}
 			
 			// Add any fields to the image request
-			aoFld = PRO_oRqInfo.getInterestFields();
+			aoFld = oInfo.getInterestFields();
 			if (aoFld != null)
 			{
 				for (int iIndex = 0; iIndex < aoFld.Length; iIndex++)
