@@ -152,6 +152,8 @@ namespace com.prideren.zenberix.om
 							catch (OMException o)
 							{
 								OMMisc.OMlog(this + " : " + o);
+								// clear the flag
+								oIOD.OMclearRecoveryFlag();
 							}
 							finally
 							{
