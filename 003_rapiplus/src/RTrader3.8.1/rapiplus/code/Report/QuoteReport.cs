@@ -516,12 +516,12 @@ namespace com.prideren.rapi
             }
 
             // convert prices
-            if (!double.IsNaN(dTempBidPrice))
+            if (!double.IsNaN(dTempBidPrice) && oPrd != null)
             {
                 PRI_dBidPriceToFill = dTempBidPrice * oPrd.FtoqPrice;
             }
 
-            if (!double.IsNaN(dTempAskPrice))
+            if (!double.IsNaN(dTempAskPrice) && oPrd != null)
             {
                 PRI_dAskPriceToFill = dTempAskPrice * oPrd.FtoqPrice;
             }
