@@ -98,23 +98,23 @@ namespace com.prideren.rapi
             buildRapiHeader(sb);
             sb.Append(sMsg);
 
-            prepareForOutput(sb);
+            lock (this)
+            {
+                prepareForOutput(sb);
 
-            if (PRI_bUseTraceSource)
-            {
-                PRI_oTraceSource.TraceEvent(eType, DEFAULT_EVENT_ID, sb.ToString());
-                PRI_oTraceListener.Flush();
-            }
-            else if (PRI_oStreamWriter != null)
-            {
-                lock (PRI_oStreamWriter)
+                if (PRI_bUseTraceSource)
+                {
+                    PRI_oTraceSource.TraceEvent(eType, DEFAULT_EVENT_ID, sb.ToString());
+                    PRI_oTraceListener.Flush();
+                }
+                else if (PRI_oStreamWriter != null)
                 {
                     PRI_oStreamWriter.WriteLine(sb.ToString());
                     PRI_oStreamWriter.Flush();
                 }
-            }
 
-            PRI_iBytesWritten += sb.Length;
+                PRI_iBytesWritten += sb.Length;
+            }
         }   // End of method logBuffer.
 
         private void buildRapiHeader(StringBuilder sb)
@@ -135,7 +135,8 @@ namespace com.prideren.rapi
         {
             lock (this)
             {
-                PRI_oStreamWriter.Close();
+                if (PRI_oStreamWriter != null)
+                    PRI_oStreamWriter.Close();
                 PRI_oStreamWriter = null;
                 PRI_iExtension++;   // go to the next in the series.
             }
