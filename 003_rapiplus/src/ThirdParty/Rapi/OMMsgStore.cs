@@ -190,9 +190,9 @@ namespace com.prideren.zenberix.om {
 				}
 				if (sName == null || sName.Length == 0) throw OMErrors.OMcreate(11, this, "OMrename");
 				try {
-					if (System.IO.File.Exists(sName + DATA_SUFFIX)) throw OMErrors.OMcreate(8, this, "OMrename");
+					String sNewPath = PRI_oFile.DirectoryName + @"\" + sName + DATA_SUFFIX;
+					if (System.IO.File.Exists(sNewPath)) throw OMErrors.OMcreate(8, this, "OMrename");
 					else {
-						String sNewPath = PRI_oFile.DirectoryName + @"\" + sName + DATA_SUFFIX;
 						PRI_oData.Close();
 						System.IO.File.Move(PRI_oFile.FullName, sNewPath);
 						PRI_oFile = new FileInfo(sNewPath);
@@ -232,6 +232,7 @@ namespace com.prideren.zenberix.om {
 				if (PRI_oIndex != null) PRI_oIndex.OMdelete();
 				OMByteBuffer oTStoreHdr = new OMByteBuffer(HDR_LEN);
 				PRI_oIndex = new OMStore(PRI_sDir, PRI_sName + INDEX_SUFFIX, PRI_iType, IX_LEN);
+				PRI_oIndex.OMreset();
 				long lMaxIdx;
 				try {
 					lMaxIdx = PRI_oData.Length;
@@ -295,6 +296,7 @@ namespace com.prideren.zenberix.om {
 			bool       bValid   = false;
 			bool       bSuccess = false;
 			bool       bThrow   = false;
+			bool       bOrigGone = false;
 			OMException OMex    = null;
 			lock (this) {
 				if (PRI_oData == null) throw OMErrors.OMcreate(11, this, "OMrecreateData");
@@ -318,6 +320,7 @@ namespace com.prideren.zenberix.om {
 					}
 					for (OMMsgStoreEntry oEntry = OMgetFirstRec(); oEntry != null; oEntry = OMgetNextRec())
 						oStore.OMputRec(oEntry.OMgetRecNum(), oEntry.OMgetBuf());
+					bOrigGone = true;
 					OMdelete();
 					oStore.OMrename(PRI_sName);
 					PRI_oFile            = oStore.PRI_oFile;
@@ -332,7 +335,7 @@ namespace com.prideren.zenberix.om {
 					bThrow     = true;
 					OMex = OMErrors.OMcreate(1011, this, "OMrecreateData");
 				} finally {
-					if (!bSuccess && oStore != null) {
+					if (!bSuccess && !bOrigGone && oStore != null) {
 						try {oStore.OMdelete(); oStore.OMclose();} catch (System.Exception ei) {}
 					}
 					if (bThrow) throw OMex;
