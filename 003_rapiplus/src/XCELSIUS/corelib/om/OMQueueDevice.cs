@@ -317,6 +317,10 @@ namespace com.prideren.zenberix.om
                     {
                         OMMisc.OMlog(this + "(" + OMgetDeviceName() + ")" + e);
                     }
+                    catch (System.Exception e) when (PRO_bOkToRun)
+                    {
+                        OMMisc.OMlog(this + "(" + OMgetDeviceName() + ")" + e);
+                    }
                 }
             }
             catch (System.Exception e)
