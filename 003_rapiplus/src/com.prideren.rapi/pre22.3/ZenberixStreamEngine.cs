@@ -1583,7 +1583,10 @@ namespace com.prideren.zenberix.ose {
 		public virtual void enableAllWatches() {
 			lock (this) {
 				for (int ii = 0, size = PRO_oWatches.Count; ii < size; ii++) {
-					this.enableWatch((WatchInfo)PRO_oWatches[ii]);
+					WatchInfo oWatch = (WatchInfo)PRO_oWatches[ii];
+					if (!oWatch.isEnabled()) {
+						this.enableWatch(oWatch);
+					}
 				}
 			}
 		} // enableAllWatches
@@ -1594,7 +1597,10 @@ namespace com.prideren.zenberix.ose {
 		public virtual void disableAllWatches() {
 			lock (this) {
 				for (int ii = 0, size = PRO_oWatches.Count; ii < size; ii++) {
-					this.disableWatch((WatchInfo)PRO_oWatches[ii]);
+					WatchInfo oWatch = (WatchInfo)PRO_oWatches[ii];
+					if (oWatch.isEnabled()) {
+						this.disableWatch(oWatch);
+					}
 				}
 			}
 		} // disableAllWatches
@@ -2588,6 +2594,7 @@ namespace com.prideren.zenberix.ose {
 			lock (PRO_oVerse) {
 				string sId = PRO_sName + ":ZenberixStreamEngine";
 				if (PRO_oVerse.OMfetchObject(sId) != null) {
+					this.setStopped(true);
 					throw OMErrors.OMcreate(8, this, "initZenberixStreamEngine");
 				}
 				PRO_oEnc = new OseEnc(PRO_oVerse, PRO_sName + "_encyclopedia");
