@@ -953,7 +953,7 @@ namespace com.prideren.rapi
 			PRI_sTriggerExchange = oNM.OMgetDataString(54452, 0);
 			PRI_sTriggerSymbol = oNM.OMgetDataString(54451, 0);
 			if (!(string.IsNullOrEmpty(PRI_sTriggerExchange) || string.IsNullOrEmpty(PRI_sTriggerSymbol))
-				&& PRI_sTriggerSymbol != PRI_sSymbol && PRI_sTriggerExchange != PRI_sExchange)
+				&& (PRI_sTriggerSymbol != PRI_sSymbol || PRI_sTriggerExchange != PRI_sExchange))
 			{
 				sKey2 = Utils.getHash(PRI_sTriggerExchange, PRI_sTriggerSymbol);
 				if (!oEngine.TryGetPrd(sKey2, out oTriggerPriceRefData))
