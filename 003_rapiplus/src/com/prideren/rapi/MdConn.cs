@@ -1562,7 +1562,7 @@ namespace com.prideren.rapi
 
                 if (nRpCode != 0)
                 {
-                    return;
+                    throw OMErrors.OMcreate(nRpCode, this, "subscribeDbo");
                 }
 
                 string sFeedPrice;
