@@ -229,7 +229,10 @@ namespace com.prideren.rapi
             bool bLogoutAsap;
             lock (PRI_oSessionLock)
             {
-                PRI_eSessionState = SessionState.LoginInProgress;
+                if (PRI_eSessionState == SessionState.InLoginRoutine)
+                {
+                    PRI_eSessionState = SessionState.LoginInProgress;
+                }
                 bLogoutAsap = PRI_bLogoutAsap;
                 PRI_bLogoutAsap = false;
             }
