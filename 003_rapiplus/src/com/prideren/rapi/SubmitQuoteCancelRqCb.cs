@@ -92,7 +92,7 @@ namespace com.prideren.rapi
 			SubmitQuoteCancelRqCtx oCtx = ((SubmitQuoteCancelRqCtx) oContext);
 
 			// Create QuoteInfo for each quote id
-			int iCount = oNM.OMgetFieldCount ( 10135 );
+			int iCount = System.Math.Min ( oNM.OMgetFieldCount ( 10135 ), oCtx.PRO_oList.Count );
 			for ( int i = 0; i < iCount; i++ )
 			{
 				string sQuoteId = oNM.OMgetDataString ( 10135, i );
