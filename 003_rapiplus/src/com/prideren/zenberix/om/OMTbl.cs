@@ -436,8 +436,8 @@ internal class OMTbl:OMPrimal
 		{
 			arow.Add(PRO_oEmptyVal);
 		}
-		PRO_oTable.Add(arow);
-		PRO_oColCount.Add(DEF_COLS);
+		PRO_oTable[iRow] = arow;
+		PRO_oColCount[iRow] = DEF_COLS;
 	}
 	
 	/// parameters :
