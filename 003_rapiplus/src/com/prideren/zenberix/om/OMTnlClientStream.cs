@@ -160,13 +160,13 @@ namespace com.prideren.zenberix.om{
 		/// <param name="iAuthFlag">- flag to be used in auth response message
 		/// 
 		/// </param>
-		protected internal void  initClientStream(System.Net.Sockets.Socket oSock, System.String sName, System.String sAuthName, int iAuthFlag)
+		protected internal override void  initClientStream(System.Net.Sockets.Socket oSock, System.String sName, System.String sAuthName, int iAuthFlag, int iEncoding)
 		{
 			PRO_ayHeader = new byte[HTTP_TUNNEL_HEADER_MAX_LEN];
 			PRO_oBuffer = new OMByteBuffer(HTTP_TUNNEL_HEADER_MAX_LEN);
 			PRO_oHttpHdr= new OMHttp();
 			PRO_bFirst = true;
-			base.initClientStream(oSock, sName, sAuthName, iAuthFlag, 1);
+			base.initClientStream(oSock, sName, sAuthName, iAuthFlag, iEncoding);
 		}
 		
 		
