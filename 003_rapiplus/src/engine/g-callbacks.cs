@@ -394,7 +394,7 @@ namespace com.prideren.zenberix.callbacks
 			// (html/head/title is special when using text)
 			if (sLang.CompareTo("english") == 0)
 			{
-				addTextHeader(sRequest, oReadNM, oWriteMsg, sLang, sAdmin);
+				addTextHeader(sRequest, new OMNM(), oWriteMsg, sLang, sAdmin);
 			}
 
 			System.DateTime then = System.DateTime.Now; // timestamp before
