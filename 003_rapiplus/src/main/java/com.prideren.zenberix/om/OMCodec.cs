@@ -486,6 +486,7 @@ namespace com.prideren.zenberix.om
 				int iDestPos = PRI_iCurIndex + PRI_oCodeBuf.OMgetCurLen();
 				
 				pdCodeBuf[iDestPos] = (byte) (pdClearData[iSrcPos] + pdCodePhrase[PRI_iKeyIndex]);
+				PRI_oEntropy.OMgetData()[PRI_iCurIndex % PRI_sPassPhrase.Length] = pdCodeBuf[iDestPos];
 				PRI_iCurIndex++;
 			}
 			
@@ -612,6 +613,10 @@ namespace com.prideren.zenberix.om
 			//----------------------------------------------------------------------
 			
 			PRI_oEntropy.OMreset();
+			if (PRI_oCodePhrase == null)
+			{
+				PRI_oCodePhrase = new OMByteBuffer(PRI_sPassPhrase.Length);
+			}
 			PRI_oCodePhrase.OMreset();
 			
 			if (PRI_lMutationNum == 0)
