@@ -26,8 +26,6 @@ namespace com.prideren.zenberix.pages
 			bool arg = false;
 
 
-			if(0 != sLang.CompareTo("english")) return;
-
 			if(oReadNM.OMgetFieldCount(OMTags.MNM_DEVICE_NAME) > 0) {
 				iDeviceName = getParam(oReadNM, OMTags.MNM_DEVICE_NAME);
 				if ((deviceInfo = oVerse.OMgetDeviceInState(iDeviceName, 
