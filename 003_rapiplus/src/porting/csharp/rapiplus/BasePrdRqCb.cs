@@ -94,8 +94,8 @@ internal abstract class BasePrdRqCb : BaseRqCb
 
       if( !string.IsNullOrEmpty( sComboProductExchange )
           && !string.IsNullOrEmpty( sComboLegExchange )
-          && ( sComboProductExchange != sProduct )
-          && ( sComboLegExchange != sExch ) )
+          && ( ( sComboProductExchange != sProduct )
+               || ( sComboLegExchange != sExch ) ) )
       {
          PRO_oEngine.verifyPrd( sComboLegExchange,
                                 sComboProductExchange,
@@ -163,10 +163,10 @@ internal abstract class BasePrdRqCb : BaseRqCb
       }
       else
       {
-         if( iRpCode != 0 )
+         if( iComboRpCode != 0 )
          {
             throw OMErrors.OMcreate(
-                     iRpCode,
+                     iComboRpCode,
                      this,
                      "preparePrdRq" );
          }
