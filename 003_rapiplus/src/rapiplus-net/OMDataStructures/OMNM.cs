@@ -904,6 +904,8 @@ namespace com.prideren.zenberix.om
 				if (!PRO_bSeqAccess)
 				{
 					PRO_oSeqList = new ArrayList();
+					for (OMField oFld = PRO_oStore == null ? null : (OMField)PRO_oStore.OMgetFirstItem(); oFld != null; oFld = (OMField)PRO_oStore.OMgetNextItem())
+						PRO_oSeqList.Add(oFld);
 					PRO_bSeqAccess = true;
 				}
 			}
@@ -1038,7 +1040,7 @@ namespace com.prideren.zenberix.om
 
 			PRO_iCurPtr += DATA_HEADER_LEN;
 
-			if (lNumBytes < 0)
+			if (lNumBytes < 0 || lNumBytes > PRO_lMsgLength - PRO_iCurPtr)
 			{
 				throw OMErrors.OMcreate(6, this, "parseField");
 			}
