@@ -685,7 +685,15 @@ internal class OMStream:OMRawStream
         ipaLocH = oLocEndPoint.Address;
         iPort = oLocEndPoint.Port;
         sLocHAddr = ipaLocH.ToString();
-        sLocHName = System.Net.Dns.GetHostByAddress(ipaLocH).HostName;
+        sLocHName = "unknown";
+        try
+            {
+            sLocHName = System.Net.Dns.GetHostByAddress(ipaLocH).HostName;
+            }
+        catch (System.Exception e)
+            {
+            // ignore unknown local name
+            }
         PRO_oMeters.OMsetLocalAddress(new OMAddress(sLocHName, sLocHAddr, iPort, ipaLocH));
         PRO_oLifeTimeMeters.OMsetLocalAddress(new OMAddress(sLocHName, sLocHAddr, iPort, ipaLocH));
         
