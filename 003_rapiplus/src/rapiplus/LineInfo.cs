@@ -707,7 +707,7 @@ namespace com.prideren.rapi
             PRI_sTriggerSymbol = oNM.OMgetDataString( 54451/*FID_TRIGGER_SYMBOL*/, 0 );                        
 
             if( !String.IsNullOrEmpty( PRI_sTriggerExchange ) && !String.IsNullOrEmpty( PRI_sTriggerSymbol ) &&
-                PRI_sTriggerSymbol != PRI_sSymbol && PRI_sTriggerExchange != PRI_sExchange )
+                !( PRI_sTriggerSymbol == PRI_sSymbol && PRI_sTriggerExchange == PRI_sExchange ) )
             {
                 triggerHash = Utils.getHash( PRI_sTriggerExchange, PRI_sTriggerSymbol );
 
