@@ -1487,6 +1487,66 @@ namespace com.prideren.rapi {
 			  this.PRO_iUnsetEnvironmentVariableGood = 0;
 			  this.PRO_iUnsetEnvironmentVariableBad = 0;
 
+			  this.PRO_iSubscribeByUnderlying = 0;
+			  this.PRO_iSubscribeByUnderlyingGood = 0;
+			  this.PRO_iSubscribeByUnderlyingBad = 0;
+
+			  this.PRO_iUnsubscribeByUnderlying = 0;
+			  this.PRO_iUnsubscribeByUnderlyingGood = 0;
+			  this.PRO_iUnsubscribeByUnderlyingBad = 0;
+
+			  this.PRO_iListBinaryContracts = 0;
+			  this.PRO_iListBinaryContractsGood = 0;
+			  this.PRO_iListBinaryContractsBad = 0;
+
+			  this.PRO_iGetAuxRefData = 0;
+			  this.PRO_iGetAuxRefDataGood = 0;
+			  this.PRO_iGetAuxRefDataBad = 0;
+
+			  this.PRO_iIsThereAnAggregator = 0;
+			  this.PRO_iIsThereAnAggregatorGood = 0;
+			  this.PRO_iIsThereAnAggregatorBad = 0;
+
+			  this.PRO_iCancelOrderList = 0;
+			  this.PRO_iCancelOrderListGood = 0;
+			  this.PRO_iCancelOrderListBad = 0;
+
+			  this.PRO_iCancelQuoteList = 0;
+			  this.PRO_iCancelQuoteListGood = 0;
+			  this.PRO_iCancelQuoteListBad = 0;
+
+			  this.PRO_iModifyOrderList = 0;
+			  this.PRO_iModifyOrderListGood = 0;
+			  this.PRO_iModifyOrderListBad = 0;
+
+			  this.PRO_iModifyOrderRefData = 0;
+			  this.PRO_iModifyOrderRefDataGood = 0;
+			  this.PRO_iModifyOrderRefDataBad = 0;
+
+			  this.PRO_iReplayHistoricalOrders = 0;
+			  this.PRO_iReplayHistoricalOrdersGood = 0;
+			  this.PRO_iReplayHistoricalOrdersBad = 0;
+
+			  this.PRO_iSendOcaList = 0;
+			  this.PRO_iSendOcaListGood = 0;
+			  this.PRO_iSendOcaListBad = 0;
+
+			  this.PRO_iSendBracketOrder = 0;
+			  this.PRO_iSendBracketOrderGood = 0;
+			  this.PRO_iSendBracketOrderBad = 0;
+
+			  this.PRO_iSubscribeBar = 0;
+			  this.PRO_iSubscribeBarGood = 0;
+			  this.PRO_iSubscribeBarBad = 0;
+
+			  this.PRO_iUnsubscribeBar = 0;
+			  this.PRO_iUnsubscribeBarGood = 0;
+			  this.PRO_iUnsubscribeBarBad = 0;
+
+			  this.PRO_iReplayBars = 0;
+			  this.PRO_iReplayBarsGood = 0;
+			  this.PRO_iReplayBarsBad = 0;
+
 			  this.PRO_oDt = DateTime.Now;
 
 		 }
