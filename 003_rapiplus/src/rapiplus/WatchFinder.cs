@@ -137,6 +137,8 @@ namespace com.prideren.zenberix.ose {
 
                addMarked (oSe, oList);
 
+               clearMarked (oSe) ;
+
             } else {
 
                for (int i1 = 0, len = oSe.PRO_oWatches.Count; i1 < len; i1++) {
@@ -178,6 +180,8 @@ namespace com.prideren.zenberix.ose {
 
                   for (int i3 = 0, len3 = oWatchList.Count; i3 < len3; i3++) {
                      ((WatchInfo)oWatchList[i3]).PRO_iFindMark-- ;
+
+                     PRI_oMarkList.Add (oWatchList[i3]);
                   }
 
                }
