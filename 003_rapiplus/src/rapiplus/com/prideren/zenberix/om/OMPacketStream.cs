@@ -132,7 +132,7 @@ namespace com.prideren.zenberix.om{
 			try {
 				PRO_oBuffer.OMgetData();
 				IPEndPoint endPoint = new IPEndPoint(IPAddress.Any, 0);
-				PRO_oDatagramSocket.Receive(ref endPoint);
+				PRO_oBuffer.OMappend(PRO_oDatagramSocket.Receive(ref endPoint));
 			} catch(System.IO.IOException) {
 				throw OMErrors.OMcreate(
 					OMErrors.OM_INCORRECT_STREAM_ID,
@@ -145,6 +145,8 @@ namespace com.prideren.zenberix.om{
 					this,
 					"OMgetMessage");
 			}
+			ayLenBuf = new byte[4];
+			Array.Copy(PRO_oBuffer.OMgetData(), 0, ayLenBuf, 0, 4);
 			lMsgLen = OMMisc.OMconvertBytesToUInt(ayLenBuf);
 			if(lMsgLen <= 0) {
 				throw OMErrors.OMcreate(
@@ -169,7 +171,7 @@ namespace com.prideren.zenberix.om{
 			}
 			try {
 				OMByteBuffer oBuf = new OMByteBuffer((Int32)lMsgLen);
-				oBuf.OMappend(PRO_oBuffer.OMgetData(), 4, (Int32)lMsgLen);
+				oBuf.OMappend(PRO_oBuffer.OMgetData(), (Int32)lMsgLen, 4);
 				oMsg = new OMMessage(oBuf, false);
 			} catch(OMException) {
 				throw OMErrors.OMcreate(
