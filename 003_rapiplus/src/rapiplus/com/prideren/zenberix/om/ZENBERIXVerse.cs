@@ -611,6 +611,10 @@ namespace com.prideren.zenberix.om
             {
                 /* dev info */
                 OMDeviceInfo oDvInfo = (OMDeviceInfo)oBroadcastDvs.Current;
+                if (oDvInfo.OMgetType() != 2)
+                {
+                    continue;
+                }
                 try
                 {
                     OMsendMessage(oDvInfo.OMgetDeviceName(), oMsg);
