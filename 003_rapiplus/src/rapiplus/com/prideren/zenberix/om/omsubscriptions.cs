@@ -737,6 +737,8 @@ namespace com.prideren.zenberix.om
             for (int i = iLo; i <= iHi; i++)
             {
                 OMField oFld = (OMField)PRI_oNumToFld[i];
+                if (oFld == null)
+                    continue;
                 oBuf.Append(OMMisc.OMrightAdjust(Convert.ToString(i), 10) + " : " + oFld.OMgetFieldId() + "=" + oFld.OMgetDataString() + "\n");
             }
         }
