@@ -898,6 +898,7 @@ namespace com.prideren.rapi
 
 					// update in place
 					PRI_oAsks[i - 1].Size = oAsk.Size;
+					PRI_oAsks[i - 1].ImpliedSize = oAsk.ImpliedSize;
 					PRI_oAsks[i - 1].NumOrders = oAsk.NumOrders;
 					PRI_oAsks[i - 1].Ssboe = oAsk.Ssboe;
 					PRI_oAsks[i - 1].Usecs = oAsk.Usecs;
@@ -957,6 +958,7 @@ namespace com.prideren.rapi
 
 					// update in place
 					PRI_oBids[i - 1].Size = oBid.Size;
+					PRI_oBids[i - 1].ImpliedSize = oBid.ImpliedSize;
 					PRI_oBids[i - 1].NumOrders = oBid.NumOrders;
 					PRI_oBids[i - 1].Ssboe = oBid.Ssboe;
 					PRI_oBids[i - 1].Usecs = oBid.Usecs;
