@@ -127,6 +127,7 @@ internal class OMHttp:OMPrimal
 						{
 							bFoundWord = true;
 							iStart = i;
+							iEnd = i;
 							bFoundFirstWord = true;
 						}
 						else
