@@ -208,13 +208,16 @@ internal class OMIOClientDevice:OMIODevice
                     // establish a new rendezvous for HandleInput/HandleOutput
 					OMRendezvous oLock = new OMRendezvous();
                     // create a new resolver for this ZENBERIX environment variable key
-                    OMResolver oResolver = new OMResolver(oDeviceInfo.OMgetEnvKey());
+                    OMResolver oResolver = new OMResolver(oDeviceInfo != null ? oDeviceInfo.OMgetEnvKey() : null);
 
 					// resolve from our application address space TO
 					// another application address space
 					OMAddress oAddr = oResolver.OMresolveAddr(sPhysicalName);
-					oDeviceInfo.PRO_iTimeOffSets = oResolver.OMtimeOffsets();
-					oDeviceInfo.PRO_dTimeOffSet = oResolver.OMtimeOffset();
+					if (oDeviceInfo != null)
+					{
+						oDeviceInfo.PRO_iTimeOffSets = oResolver.OMtimeOffsets();
+						oDeviceInfo.PRO_dTimeOffSet = oResolver.OMtimeOffset();
+					}
 					
 					if (oAddr == null)
 					{
