@@ -92,7 +92,7 @@ internal class OMSslServerStream : OMServerStream {
             throw OMErrors.OMcreate(1001,(object)(this),"initSslServerStream");
         }
         catch (OMException oe) {
-            if (oe.OMgetFirstError() == 1002) {
+            if (oe.OMgetFirstError() == 1002 && this.PRO_oSocket != null) {
                 OMputMessage(OMMisc.OMcreateAuthResponse(false));
             }
             extinguish();
