@@ -3669,7 +3669,7 @@ namespace com.prideren.zenberix.om
             oNm.OMaddAll(sAdminRq);
             string sPageName = oNm.OMgetDataString(0, 0);
             /* add a text tag to the appropriate place in the data tags */
-            com.prideren.zenberix.callbacks.standard_admin_callback.addTextHeader(sPageName, oNm, oMsg, "english", OMgetAdminName());
+            com.prideren.zenberix.callbacks.standard_admin_callback.addTextHeader(sPageName, new OMNM(), oMsg, "english", OMgetAdminName());
             pgEnc.OMrunPage("no_device", sPageName, oNm, oMsg, "english");
             OMNM oNmResult = new OMNM(oMsg);
             bool first = oNmResult.OMfirst();
