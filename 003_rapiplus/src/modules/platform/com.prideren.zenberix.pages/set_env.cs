@@ -26,7 +26,6 @@ namespace com.prideren.zenberix.pages
 			string envKey;
 
 
-			if(0 != sLang.CompareTo("english")) return;
 			envKey = getOptParam(oReadNM, OMTags.MNM_GENERIC_PARAMETER);
 			varKey = getParam(oReadNM, OMTags.MNM_ENVIRONMENT_VARIABLE);
 			varVal = getParam(oReadNM, OMTags.MNM_ENVIRONMENT_VALUE);
