@@ -1,7 +1,9 @@
 using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Net.Sockets;
+using System.Threading;
 using com.prideren.zenberix.om;
 using Xunit;
 
@@ -76,6 +78,68 @@ public class RuntimeTests
             Assert.Equal(7, x.OMgetFirstError());
         }
         finally { verse.OMshutdown(); }
+    }
+
+    class Hit : Observable
+    {
+        public readonly ManualResetEventSlim Fired = new ManualResetEventSlim();
+        public override void notifyObservers(object oContext) => Fired.Set();
+    }
+
+    [Fact]
+    public void ACallOutBeyondTheLongestSleepLeavesTheSchedulerServing()
+    {
+        var callOut = new OMCallOut();
+        try
+        {
+            callOut.OMinsert(new Hit(), null, false, 40L * 24 * 3600 * 1000);
+            Thread.Sleep(300);
+            var hit = new Hit();
+            callOut.OMinsert(hit, null, false, 50);
+            Assert.True(hit.Fired.Wait(5000));
+        }
+        finally { callOut.OMclose(); }
+    }
+
+    [Fact]
+    public void ATableWrittenOverALongerOneReadsBackAlone()
+    {
+        string file = Path.GetTempFileName();
+        var table = new OMTbl();
+        table.OMupdateItem(0, 0, "first");
+        table.OMupdateItem(1, 0, "second");
+        table.OMwriteTbl(file);
+        table = new OMTbl();
+        table.OMupdateItem(0, 0, "again");
+        table.OMwriteTbl(file);
+
+        table = new OMTbl();
+        table.OMloadTbl(file);
+        Assert.Equal(1, table.OMgetNumRows());
+        Assert.Equal("again", table.OMgetItem(0, 0));
+    }
+
+    [Fact]
+    public void ATunnelClientSendsItsMessagesBehindAnHttpHeader()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        try
+        {
+            var stream = new OMTnlClientStream("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, "tunnel");
+            var nm = new OMNM();
+            nm.OMaddData(1, "quote");
+            stream.OMputMessage(nm.OMwriteMsg());
+            using (var server = listener.AcceptTcpClient())
+            {
+                var bytes = new byte[512];
+                string text = System.Text.Encoding.ASCII.GetString(bytes, 0, server.GetStream().Read(bytes, 0, bytes.Length));
+                Assert.StartsWith(OMHttp.METHOD + " ", text);
+                Assert.Contains("quote", text);
+            }
+            stream.OMcloseStream();
+        }
+        finally { listener.Stop(); }
     }
 
     static void AddClient(ZENBERIXVerse verse, string name, string connectionPoint) =>
