@@ -2,7 +2,7 @@
 // login_agent_tp_aws_europec). It registers its connection point with the location broker (host:port), then serves the
 // client's market-data channel: the RU/IM handshake, then frames of OMNMs, raw (encoding 1) or zlib (encoding 2, chosen
 // by the client's first frame). Requests carry 0 = name and 32760 = mark; every answer is data NMs, then one final NM
-// with 32767 = name, the mark echoed, 32764 = rp code (0 = ok) and 32766 = "" (analysis/wire.md 2.5).
+// with 32767 = name, the mark echoed, 32764 = rp code (0 = ok) and 32766 = "".
 //   {0:"are_you_there", 32752:secs, 32752:usecs}        -> {32767, 32752.., 50100, 50101, 32766:""}
 //   {0:"set_device_*"/"set_io_device_remote_info", ..}   -> nothing (no mark)
 //   {0:"destroy_device"} (the client closing its device)  -> the connection is closed (the runtime's destroy_device page)
