@@ -784,7 +784,7 @@ namespace com.prideren.rapi
                 }
             }
 
-            OMQueueMeters oMet = ((OMQueueDeviceInfo)(object)oDi).OMgetQueueMeters();
+            OMQueueMeters oMet = ((OMQueueDeviceInfo)oDi).OMgetQueueMeters();
 
             if (null == oMet)
             {
@@ -857,7 +857,7 @@ namespace com.prideren.rapi
                 return;
             }
 
-            OMIODeviceInfo oIodi = (OMIODeviceInfo)(object)oDi;
+            OMIODeviceInfo oIodi = (OMIODeviceInfo)oDi;
 
             if (1 != oIodi.OMgetIOType())
             {

@@ -15,32 +15,32 @@ internal class OMSslClientStream : OMStream {
     public OMSslClientStream(string sHostName,int iPort,string sProxyHost,int iProxyPort,string sName,string sAuthName,int iAuthFlag,int iEncoding,string sCertFile,string sCertName) {
         if ((sHostName == null) || (sName == null) || (sCertName == null)) {
  {
-                throw OMErrors.OMcreate(11,(object)(this),"OMSslClientStream");
+                throw OMErrors.OMcreate(11,this,"OMSslClientStream");
             }
         }
         if ((iPort < 0) || (iPort > 65535)) {
  {
-                throw OMErrors.OMcreate(6,(object)(this),"OMSslClientStream");
+                throw OMErrors.OMcreate(6,this,"OMSslClientStream");
             }
         }
         if (sProxyHost != null) {
             if ((iProxyPort < 0) || (iProxyPort > 65535)) {
  {
-                    throw OMErrors.OMcreate(6,(object)(this),"OMSslClientStream");
+                    throw OMErrors.OMcreate(6,this,"OMSslClientStream");
                 }
             }
         }
         if (iAuthFlag == 6) {
             if (sAuthName == null) {
  {
-                    throw OMErrors.OMcreate(11,(object)(this),"OMSslClientStream");
+                    throw OMErrors.OMcreate(11,this,"OMSslClientStream");
                 }
             }
         }
         else {
             if (iAuthFlag != 9) {
  {
-                    throw OMErrors.OMcreate(6,(object)(this),"OMSslClientStream");
+                    throw OMErrors.OMcreate(6,this,"OMSslClientStream");
                 }
             }
         }
@@ -50,7 +50,7 @@ internal class OMSslClientStream : OMStream {
             if ((lTime=this.timeOutRequired()) > 0) {
                 if (OMMisc.OMisInHostsBlackList(sHostName)) {
  {
-                        throw OMErrors.OMcreate(1,(object)(this),"OMSslClientStream");
+                        throw OMErrors.OMcreate(1,this,"OMSslClientStream");
                     }
                 }
                 SslCnnctTask oTask=new SslCnnctTask(sHostName,iPort,sProxyHost,iProxyPort,sCertFile,this);
@@ -60,7 +60,7 @@ internal class OMSslClientStream : OMStream {
                         OMMisc.OMaddToHostsBlackList(sHostName);
                     }
  {
-                        throw OMErrors.OMcreate(1,(object)(this),"initClientStream");
+                        throw OMErrors.OMcreate(1,this,"initClientStream");
                     }
                 }
             }
@@ -71,7 +71,7 @@ internal class OMSslClientStream : OMStream {
         }
         catch (OMException e) {
  {
-                throw OMErrors.OMappend(e,1004,(object)(this),"OMSslClientStream");
+                throw OMErrors.OMappend(e,1004,this,"OMSslClientStream");
             }
         }
     }
@@ -88,12 +88,12 @@ internal class OMSslClientStream : OMStream {
         }
         catch (SocketException) {
  {
-                throw OMErrors.OMcreate(1001,(object)(this),"OMcloseStream");
+                throw OMErrors.OMcreate(1001,this,"OMcloseStream");
             }
         }
         catch (ObjectDisposedException) {
  {
-                throw OMErrors.OMcreate(1001,(object)(this),"OMcloseStream");
+                throw OMErrors.OMcreate(1001,this,"OMcloseStream");
             }
         }
     }
@@ -109,12 +109,12 @@ internal class OMSslClientStream : OMStream {
         }
         catch (SocketException) {
  {
-                throw OMErrors.OMcreate(1001,(object)(this),"OMstopInput");
+                throw OMErrors.OMcreate(1001,this,"OMstopInput");
             }
         }
         catch (ObjectDisposedException) {
  {
-                throw OMErrors.OMcreate(1001,(object)(this),"OMstopInput");
+                throw OMErrors.OMcreate(1001,this,"OMstopInput");
             }
         }
     }
@@ -130,12 +130,12 @@ internal class OMSslClientStream : OMStream {
         }
         catch (SocketException) {
  {
-                throw OMErrors.OMcreate(1001,(object)(this),"OMstopOutput");
+                throw OMErrors.OMcreate(1001,this,"OMstopOutput");
             }
         }
         catch (ObjectDisposedException) {
  {
-                throw OMErrors.OMcreate(1001,(object)(this),"OMstopOutput");
+                throw OMErrors.OMcreate(1001,this,"OMstopOutput");
             }
         }
     }
@@ -189,19 +189,19 @@ internal class OMSslClientStream : OMStream {
         }
         catch (SocketException){
             extinguish();
-            throw OMErrors.OMcreate(1,(object)(this),"initClientStream");
+            throw OMErrors.OMcreate(1,this,"initClientStream");
         }
         catch (ArgumentException){
             extinguish();
-            throw OMErrors.OMcreate(6,(object)(this),"initClientStream");
+            throw OMErrors.OMcreate(6,this,"initClientStream");
         }
         catch (ObjectDisposedException){
             extinguish();
-            throw OMErrors.OMcreate(1,(object)(this),"initClientStream");
+            throw OMErrors.OMcreate(1,this,"initClientStream");
         }
         catch (IOException){
             extinguish();
-            throw OMErrors.OMcreate(1,(object)(this),"initClientStream");
+            throw OMErrors.OMcreate(1,this,"initClientStream");
         }
         try {
             PRO_oCerts=new X509CertificateCollection();
@@ -213,13 +213,13 @@ internal class OMSslClientStream : OMStream {
                 PRO_oCerts.Add(oCert);
             }
         }        catch (System.Security.Cryptography.CryptographicException){
-            throw OMErrors.OMcreate(6,(object)(this),"createSocket");
+            throw OMErrors.OMcreate(6,this,"createSocket");
         }
         catch (ArgumentNullException){
-            throw OMErrors.OMcreate(11,(object)(this),"createSocket");
+            throw OMErrors.OMcreate(11,this,"createSocket");
         }        catch (IOException){
             extinguish();
-            throw OMErrors.OMcreate(6,(object)(this),"createSocket");
+            throw OMErrors.OMcreate(6,this,"createSocket");
         }
         return oSocket;
     }
@@ -235,7 +235,7 @@ internal class OMSslClientStream : OMStream {
             this.OMsetName(sName);
             if ((iEncoding != 1) && (iEncoding != 2) && (iEncoding != 3)) {
  {
-                    throw OMErrors.OMcreate(6,(object)(this),"initSslClientStream");
+                    throw OMErrors.OMcreate(6,this,"initSslClientStream");
                 }
             }
             initEncoding(iEncoding);
@@ -246,7 +246,7 @@ internal class OMSslClientStream : OMStream {
                     putMsgNoLoc(OMMisc.OMcreateAuthRequest(sAuthName));
                     if (!OMMisc.OMverifyAuthResponse(getMsgNoLoc())) {
  {
-                            throw OMErrors.OMcreate(1002,(object)(this),"initClientStream");
+                            throw OMErrors.OMcreate(1002,this,"initClientStream");
                         }
                     }
                 }
@@ -254,7 +254,7 @@ internal class OMSslClientStream : OMStream {
                     OMputMessage(OMMisc.OMcreateAuthRequest(sAuthName));
                     if (!OMMisc.OMverifyAuthResponse(OMgetMessage())) {
  {
-                            throw OMErrors.OMcreate(1002,(object)(this),"initClientStream");
+                            throw OMErrors.OMcreate(1002,this,"initClientStream");
                         }
                     }
                 }
@@ -262,14 +262,14 @@ internal class OMSslClientStream : OMStream {
         }
         catch (ArgumentException){
             extinguish();
-            throw OMErrors.OMcreate(1001,(object)(this),"OMSslClientStream");
+            throw OMErrors.OMcreate(1001,this,"OMSslClientStream");
         }
         catch (IOException){
             extinguish();
-            throw OMErrors.OMcreate(1001,(object)(this),"OMSslClientStream");
+            throw OMErrors.OMcreate(1001,this,"OMSslClientStream");
         }        catch (AuthenticationException){
             extinguish();
-            throw OMErrors.OMcreate(1002,(object)(this),"OMSslClientStream");
+            throw OMErrors.OMcreate(1002,this,"OMSslClientStream");
         }
         catch (OMException oe) {
             extinguish();
@@ -436,19 +436,19 @@ internal class SslCnnctTask {
             oExLocal=e;
         }
         catch (SocketException){
-            oExLocal=OMErrors.OMcreate(1,(object)(this),"Run");
+            oExLocal=OMErrors.OMcreate(1,this,"Run");
         }
         catch (ArgumentNullException){
-            oExLocal=OMErrors.OMcreate(6,(object)(this),"Run");
+            oExLocal=OMErrors.OMcreate(6,this,"Run");
         }
         catch (ArgumentException){
-            oExLocal=OMErrors.OMcreate(6,(object)(this),"Run");
+            oExLocal=OMErrors.OMcreate(6,this,"Run");
         }
         catch (ObjectDisposedException){
-            oExLocal=OMErrors.OMcreate(1,(object)(this),"Run");
+            oExLocal=OMErrors.OMcreate(1,this,"Run");
         }
         catch (IOException){
-            oExLocal=OMErrors.OMcreate(1,(object)(this),"Run");
+            oExLocal=OMErrors.OMcreate(1,this,"Run");
         }
         finally {
             this.oRvd.OMsignal(0,1,true);

@@ -11,7 +11,7 @@ internal class OMSslServerStream : OMServerStream {
     public OMSslServerStream(Socket oSock,string sName,string sCertFile,int iEncoding) {
         if (oSock == null) {
  {
-                throw OMErrors.OMcreate(11,(object)(this),"OMSslServerStream");
+                throw OMErrors.OMcreate(11,this,"OMSslServerStream");
             }
         }
         this.initSslServerStream(oSock,null,sName,9,sCertFile,iEncoding);
@@ -19,19 +19,19 @@ internal class OMSslServerStream : OMServerStream {
     public OMSslServerStream(Socket oSock,string[] asAuthNames,string sName,int iAuthFlag,string sCertFile,int iEncoding) {
         if (sName == null) {
  {
-                throw OMErrors.OMcreate(11,(object)(this),"OMSslServerStream");
+                throw OMErrors.OMcreate(11,this,"OMSslServerStream");
             }
         }
         if ((iAuthFlag == 7) || (iAuthFlag == 8)) {
             if ((asAuthNames == null) || (asAuthNames.Length == 0)) {
  {
-                    throw OMErrors.OMcreate(11,(object)(this),"OMSslServerStream");
+                    throw OMErrors.OMcreate(11,this,"OMSslServerStream");
                 }
             }
         }
         else if (iAuthFlag != 9) {
  {
-                throw OMErrors.OMcreate(6,(object)(this),"OMSslServerStream");
+                throw OMErrors.OMcreate(6,this,"OMSslServerStream");
             }
         }
         this.initSslServerStream(oSock,asAuthNames,sName,iAuthFlag,sCertFile,iEncoding);
@@ -50,7 +50,7 @@ internal class OMSslServerStream : OMServerStream {
             this.OMsetName(sName);
             if ((iEncoding != 1) && (iEncoding != 2) && (iEncoding != 3)) {
  {
-                    throw OMErrors.OMcreate(6,(object)(this),"initServerStream");
+                    throw OMErrors.OMcreate(6,this,"initServerStream");
                 }
             }
             this.initEncoding(iEncoding);
@@ -78,18 +78,18 @@ internal class OMSslServerStream : OMServerStream {
                     OMputMessage(OMMisc.OMcreateAuthResponse(false));
                     extinguish();
  {
-                        throw OMErrors.OMcreate(1002,(object)(this),"initSslServerStream");
+                        throw OMErrors.OMcreate(1002,this,"initSslServerStream");
                     }
                 }
             }
         }
         catch (ArgumentException){
             extinguish();
-            throw OMErrors.OMcreate(1001,(object)(this),"initSslServerStream");
+            throw OMErrors.OMcreate(1001,this,"initSslServerStream");
         }
         catch (IOException){
             extinguish();
-            throw OMErrors.OMcreate(1001,(object)(this),"initSslServerStream");
+            throw OMErrors.OMcreate(1001,this,"initSslServerStream");
         }
         catch (OMException oe) {
             if (oe.OMgetFirstError() == 1002 && this.PRO_oSocket != null) {
@@ -97,7 +97,7 @@ internal class OMSslServerStream : OMServerStream {
             }
             extinguish();
  {
-                throw OMErrors.OMappend(oe,1011,(object)(this),"initSslServerStream");
+                throw OMErrors.OMappend(oe,1011,this,"initSslServerStream");
             }
         }
     }

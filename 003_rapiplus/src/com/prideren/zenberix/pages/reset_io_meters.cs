@@ -37,12 +37,12 @@ namespace com.prideren.zenberix.pages
 				if(deviceInfo.OMgetType() !=OMDevice.DEVICE_IO) throw OMErrors.OMcreate(OMErrors.BAD_PARAM_ERROR, this, "display_io_meters");
 			}
 
-			if(arg) resetSpecifiedDeviceMeters((OMIODeviceInfo)(object) deviceInfo);
+			if(arg) resetSpecifiedDeviceMeters((OMIODeviceInfo)deviceInfo);
 			else {
 				iterator = oVerse.OMgetDeviceList().GetEnumerator();
 				while( iterator.MoveNext() ) {
 					deviceInfo = (OMDeviceInfo) iterator.Current;
-					if(deviceInfo.OMgetType() == OMDevice.DEVICE_IO) resetSpecifiedDeviceMeters((OMIODeviceInfo)(object) deviceInfo);
+					if(deviceInfo.OMgetType() == OMDevice.DEVICE_IO) resetSpecifiedDeviceMeters((OMIODeviceInfo)deviceInfo);
 				}
 			}
 

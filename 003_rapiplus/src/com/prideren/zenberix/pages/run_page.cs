@@ -27,7 +27,7 @@ namespace com.prideren.zenberix.pages
             oMDeviceInfo = oVerse.OMgetDeviceInState(sDeviceName, OMVersePacket.STATE_CONNECTING_DEVICE, OMVersePacket.STATE_CONNECTED_DEVICE, false);
 
             transName = getParam(oReadNM, 0, 1);
-            cb = (OMStdCB)(object) ((OMIODeviceInfo)(object) oMDeviceInfo).OMgetCallback();
+            cb = (OMStdCB)((OMIODeviceInfo)oMDeviceInfo).OMgetCallback();
             encPage = cb.OMgetPageEnc();
 
             if (cb != null)

@@ -50,13 +50,13 @@ namespace com.prideren.zenberix.pages
 				case OMDevice.DEVICE_STD:
 				case OMDevice.DEVICE_IO:
 				case OMDevice.DEVICE_CALLBACK:
-					stdCB = (OMStdCB)(object) deviceInfo.OMgetCallback();
+					stdCB = (OMStdCB)deviceInfo.OMgetCallback();
 					if(stdCB.OMgetPageEnc() != null)
 						oVerse.OMputEncRef(stdCB.OMgetPageEnc());
 					stdCB.OMsetPageEnc(enc);
 					break;
 				case OMDevice.DEVICE_CONNECTOR:
-					cb = (OMStdCnnctrCB)(object)deviceInfo.OMgetCallback();
+					cb = (OMStdCnnctrCB)deviceInfo.OMgetCallback();
 
 					oVerse.OMputEncRef(enc);
 					cb.OMunsetStreamEnc();

@@ -41,13 +41,13 @@ namespace com.prideren.zenberix.pages
 				case OMDevice.DEVICE_STD:
 				case OMDevice.DEVICE_IO:
 				case OMDevice.DEVICE_CALLBACK:
-					stdCB = (OMStdCB)(object) deviceInfo.OMgetCallback();
+					stdCB = (OMStdCB)deviceInfo.OMgetCallback();
 					if(stdCB.OMgetPageEnc() != null)
 						oVerse.OMputEncRef(stdCB.OMgetPageEnc());
 					stdCB.OMsetPageEnc(null);
 					break;
 				case OMDevice.DEVICE_CONNECTOR:
-					((OMStdCnnctrCB)(object) deviceInfo.OMgetCallback()).OMunsetStreamEnc();
+					((OMStdCnnctrCB)deviceInfo.OMgetCallback()).OMunsetStreamEnc();
 					break;
 				default:
 					throw OMErrors.OMcreate(OMErrors.BAD_PARAM_ERROR,
