@@ -32,14 +32,14 @@ namespace com.prideren.rapi
         internal void extract(OMNM oNM)
         {
             PRI_oAccount = new AccountInfo(oNM.OMgetDataString(Constants.TR_TAG_FCM_ID, 0),
-                oNM.OMgetDataString(Constants.TR_TAG_IB_ID, 0), oNM.OMgetDataString(54008, 0));
-            PRI_sAutoLiquidate = oNM.OMgetDataString(31035, 0);
-            PRI_sCriteria = oNM.OMgetDataString(31036, 0);
-            Utils.extractDouble(oNM, 31037, 0, out PRI_dThreshold);
-            PRI_sDisableOnAutoLiquidate = oNM.OMgetDataString(31038, 0);
-            Utils.extractDouble(oNM, 31039, 0, out PRI_dMaxMinAccountBalance);
-            Utils.extractDouble(oNM, 31040, 0, out PRI_dThresholdCurrentValue);
-            Utils.extractInt32(oNM, 31041, 0, 0, out PRI_iTimeSsm);
+                oNM.OMgetDataString(Constants.TR_TAG_IB_ID, 0), oNM.OMgetDataString(FieldIds.MNM_ACCOUNT_ID, 0));
+            PRI_sAutoLiquidate = oNM.OMgetDataString(FieldIds.MNM_ACCOUNT_AUTO_LIQUIDATE, 0);
+            PRI_sCriteria = oNM.OMgetDataString(FieldIds.MNM_ACCOUNT_AUTO_LIQUIDATE_CRITERIA, 0);
+            Utils.extractDouble(oNM, FieldIds.MNM_ACCOUNT_AUTO_LIQUIDATE_THRESHOLD, 0, out PRI_dThreshold);
+            PRI_sDisableOnAutoLiquidate = oNM.OMgetDataString(FieldIds.MNM_DISABLE_ON_AUTO_LIQUIDATE_FLAG, 0);
+            Utils.extractDouble(oNM, FieldIds.MNM_AUTO_LIQ_MAX_MIN_ACCOUNT_BALANCE, 0, out PRI_dMaxMinAccountBalance);
+            Utils.extractDouble(oNM, FieldIds.MNM_AUTO_LIQ_THRESHOLD_CURRENT_VALUE, 0, out PRI_dThresholdCurrentValue);
+            Utils.extractInt32(oNM, FieldIds.MNM_AUTO_LIQ_TIME_SSM, 0, 0, out PRI_iTimeSsm);
         }
 
         public void Dump(StringBuilder sb)

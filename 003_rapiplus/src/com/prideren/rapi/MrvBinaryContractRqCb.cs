@@ -18,12 +18,12 @@ namespace com.prideren.rapi
 
             BinaryContractListInfo oInfo = ((MrvBinaryContractRqCtx)oContext).PRO_oInfo;
 
-            addValues(oInfo.PRO_oExchangeList, oNM, 10101);
-            addValues(oInfo.PRO_oProductList, oNM, 749);
-            addValues(oInfo.PRO_oTypeList, oNM, 54827);
-            addValues(oInfo.PRO_oPeriodList, oNM, 54813);
-            addValues(oInfo.PRO_oExpirationList, oNM, 54373);
-            if (oNM.OMgetFieldCount(10100) > 0)
+            addValues(oInfo.PRO_oExchangeList, oNM, FieldIds.MNM_EXCHANGE);
+            addValues(oInfo.PRO_oProductList, oNM, FieldIds.MNM_PRODUCT_CODE);
+            addValues(oInfo.PRO_oTypeList, oNM, FieldIds.MNM_BINARY_CONTRACT_TYPE);
+            addValues(oInfo.PRO_oPeriodList, oNM, FieldIds.MNM_PERIOD_CODE);
+            addValues(oInfo.PRO_oExpirationList, oNM, FieldIds.MNM_EXPIRATION_TIME);
+            if (oNM.OMgetFieldCount(FieldIds.MNM_SYMBOL) > 0)
             {
                 oInfo.PRO_oRefDataList.Add(new RefDataInfo(oNM));
             }

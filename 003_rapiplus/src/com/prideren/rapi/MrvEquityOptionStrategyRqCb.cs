@@ -18,11 +18,11 @@ namespace com.prideren.rapi
 
             EquityOptionStrategyListInfo oInfo = ((MrvEquityOptionStrategyRqCtx)oContext).PRO_oInfo;
 
-            addValues(oInfo.Exchanges, oNM, 10101);
-            addValues(oInfo.Underlyings, oNM, 1026);
-            addValues(oInfo.StrategyTypes, oNM, 54139);
-            addValues(oInfo.Expirations, oNM, 67);
-            addValues(oInfo.Symbols, oNM, 10100);
+            addValues(oInfo.Exchanges, oNM, FieldIds.MNM_EXCHANGE);
+            addValues(oInfo.Underlyings, oNM, FieldIds.MNM_UNDERLYING_SYMBOL);
+            addValues(oInfo.StrategyTypes, oNM, FieldIds.MNM_STRATEGY_TYPE);
+            addValues(oInfo.Expirations, oNM, FieldIds.MNM_EXPIRATION_DATE);
+            addValues(oInfo.Symbols, oNM, FieldIds.MNM_SYMBOL);
         }
 
         protected internal override void processRp(OMRequest oRq, OMNM oNM, object oContext, int iRpCode)

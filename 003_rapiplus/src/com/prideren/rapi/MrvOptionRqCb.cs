@@ -19,10 +19,10 @@ namespace com.prideren.rapi
 
             OptionListInfo oInfo = ((MrvOptionRqCtx)oContext).PRO_oInfo;
 
-            addValues(oInfo.PRO_oExchangeList, oNM, 10101);
-            addValues(oInfo.PRO_oProductList, oNM, 749);
-            addValues(oInfo.PRO_oExpirationCCYYMMList, oNM, 54322);
-            if (oNM.OMgetFieldCount(10100) > 0)
+            addValues(oInfo.PRO_oExchangeList, oNM, FieldIds.MNM_EXCHANGE);
+            addValues(oInfo.PRO_oProductList, oNM, FieldIds.MNM_PRODUCT_CODE);
+            addValues(oInfo.PRO_oExpirationCCYYMMList, oNM, FieldIds.MNM_EXPIRATION_CCYYMM);
+            if (oNM.OMgetFieldCount(FieldIds.MNM_SYMBOL) > 0)
             {
                 oInfo.PRO_oRefDataList.Add(new RefDataInfo(oNM));
             }

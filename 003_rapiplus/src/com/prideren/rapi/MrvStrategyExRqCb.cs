@@ -18,11 +18,11 @@ namespace com.prideren.rapi
 
             StrategyListInfo oInfo = ((MrvStrategyExRqCtx)oContext).PRO_oInfo;
 
-            addValues(oInfo.Exchanges, oNM, 10101);
-            addValues(oInfo.Products, oNM, 749);
-            addValues(oInfo.StrategyTypes, oNM, 54139);
-            addValues(oInfo.Expirations, oNM, 54322);
-            addValues(oInfo.Symbols, oNM, 10100);
+            addValues(oInfo.Exchanges, oNM, FieldIds.MNM_EXCHANGE);
+            addValues(oInfo.Products, oNM, FieldIds.MNM_PRODUCT_CODE);
+            addValues(oInfo.StrategyTypes, oNM, FieldIds.MNM_STRATEGY_TYPE);
+            addValues(oInfo.Expirations, oNM, FieldIds.MNM_EXPIRATION_CCYYMM);
+            addValues(oInfo.Symbols, oNM, FieldIds.MNM_SYMBOL);
         }
 
         protected internal override void processRp(OMRequest oRq, OMNM oNM, object oContext, int iRpCode)

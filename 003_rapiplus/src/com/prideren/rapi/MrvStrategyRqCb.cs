@@ -18,7 +18,7 @@ namespace com.prideren.rapi
 
             StrategyInfo oInfo = ((MrvStrategyRqCtx)oContext).PRO_oInfo;
 
-            if (oNM.OMgetFieldCount(10100) > 0)
+            if (oNM.OMgetFieldCount(FieldIds.MNM_SYMBOL) > 0)
             {
                 oInfo.extract(oNM);
             }

@@ -19,10 +19,10 @@ namespace com.prideren.rapi
 
             InstrumentByUnderlyingInfo oInfo = ((MrvUnderlyingRqCtx)oContext).PRO_oInfo;
 
-            addValues(oInfo.PRO_oUnderlyingList, oNM, 1026);
-            addValues(oInfo.PRO_oExchangeList, oNM, 10101);
-            addValues(oInfo.PRO_oExpirationCCYYMMList, oNM, 67);
-            if (oNM.OMgetFieldCount(10100) > 0)
+            addValues(oInfo.PRO_oUnderlyingList, oNM, FieldIds.MNM_UNDERLYING_SYMBOL);
+            addValues(oInfo.PRO_oExchangeList, oNM, FieldIds.MNM_EXCHANGE);
+            addValues(oInfo.PRO_oExpirationCCYYMMList, oNM, FieldIds.MNM_EXPIRATION_DATE);
+            if (oNM.OMgetFieldCount(FieldIds.MNM_SYMBOL) > 0)
             {
                 oInfo.PRO_oRefDataList.Add(new RefDataInfo(oNM));
             }

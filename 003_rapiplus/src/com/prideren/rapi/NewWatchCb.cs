@@ -27,8 +27,8 @@ namespace com.prideren.rapi
                 if (iRpCode != 0)
                 {
                     AlertInfo oInfo = new AlertInfo();
-                    oInfo.Exchange = oCtx.getKeyData(10101);
-                    oInfo.Symbol = oCtx.getKeyData(10100);
+                    oInfo.Exchange = oCtx.getKeyData(Fields.EXCHANGE);
+                    oInfo.Symbol = oCtx.getKeyData(Fields.SYMBOL);
                     oInfo.ConnectionId = PRO_oConn.ConnectionId;
                     oInfo.AlertType = AlertType.ServiceError;
                     oInfo.RpCode = iRpCode;

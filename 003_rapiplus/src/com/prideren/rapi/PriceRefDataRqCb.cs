@@ -13,8 +13,8 @@ namespace com.prideren.rapi
 
         protected internal override void processRqHndl(OMRequest oRq, OMNM oNM, object oContext)
         {
-            string sExch = oNM.OMgetDataString(10101, 0);
-            string sSym = oNM.OMgetDataString(10100, 0);
+            string sExch = oNM.OMgetDataString(Fields.EXCHANGE, 0);
+            string sSym = oNM.OMgetDataString(Fields.SYMBOL, 0);
             PriceRefData oPrd = null;
 
             if (string.IsNullOrEmpty(sExch) || string.IsNullOrEmpty(sSym) ||

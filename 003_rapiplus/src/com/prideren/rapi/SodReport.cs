@@ -35,19 +35,19 @@ namespace com.prideren.rapi
         internal void extract(REngine oEngine, OMNM oNM)
         {
             PRI_oAccount = new AccountInfo(oNM.OMgetDataString(Constants.TR_TAG_FCM_ID, 0),
-                oNM.OMgetDataString(Constants.TR_TAG_IB_ID, 0), oNM.OMgetDataString(54008, 0));
-            PRI_sExchange = oNM.OMgetDataString(10101, 0);
-            PRI_sSymbol = oNM.OMgetDataString(10100, 0);
+                oNM.OMgetDataString(Constants.TR_TAG_IB_ID, 0), oNM.OMgetDataString(FieldIds.MNM_ACCOUNT_ID, 0));
+            PRI_sExchange = oNM.OMgetDataString(Constants.TR_TAG_EXCHANGE, 0);
+            PRI_sSymbol = oNM.OMgetDataString(Constants.TR_TAG_SYMBOL, 0);
             PRI_sReportType = oNM.OMgetDataString((int)ReportField.REPORT_TYPE, 0);
             PRI_sReportId = oNM.OMgetDataString(54251, 0);
-            Utils.extractInt64(oNM, 54260, 0, 0, out PRI_lBuyQty);
-            Utils.extractInt64(oNM, 54261, 0, 0, out PRI_lSellQty);
-            Utils.extractInt32(oNM, 50100, 0, 0, out PRI_iSsboe);
-            Utils.extractInt32(oNM, 50101, 0, 0, out PRI_iUsecs);
+            Utils.extractInt64(oNM, FieldIds.MNM_BUY_QTY, 0, 0, out PRI_lBuyQty);
+            Utils.extractInt64(oNM, FieldIds.MNM_SELL_QTY, 0, 0, out PRI_lSellQty);
+            Utils.extractInt32(oNM, Constants.TR_TAG_TS_SSBOE, 0, 0, out PRI_iSsboe);
+            Utils.extractInt32(oNM, Constants.TR_TAG_TS_USECS, 0, 0, out PRI_iUsecs);
 
             double dAvgPrice;
             PriceRefData oPrd;
-            Utils.extractDouble(oNM, 10322, 0, out dAvgPrice);
+            Utils.extractDouble(oNM, FieldIds.MNM_AVG_PRICE, 0, out dAvgPrice);
             if (!string.IsNullOrEmpty(PRI_sExchange) && !string.IsNullOrEmpty(PRI_sSymbol)
                 && oEngine.TryGetPrd(Utils.getHash(PRI_sExchange, PRI_sSymbol), out oPrd))
             {

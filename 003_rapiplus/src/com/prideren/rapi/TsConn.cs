@@ -71,7 +71,7 @@ namespace com.prideren.rapi
         // order updates of the accounts a trader may trade
         protected internal void addTraderAccountWatch()
         {
-            addAccountWatch(new int[] { FieldIds.MNM_FCM_ID, FieldIds.MNM_IB_ID, 31003 },
+            addAccountWatch(new int[] { FieldIds.MNM_FCM_ID, FieldIds.MNM_IB_ID, FieldIds.MNM_USER },
                 new string[] { FcmId, IbId, User });
         }
 
@@ -113,12 +113,12 @@ namespace com.prideren.rapi
             OMNM oNM = new OMNM();
             oNM.OMaddData(0, Constants.EXIT_POSITION_RQ);
             addAccount(oNM, oAccount);
-            oNM.OMaddData(10101, sExch);
-            oNM.OMaddData(10100, sSym);
-            oNM.OMaddData(54710, sEntryType ?? string.Empty);
+            oNM.OMaddData(FieldIds.MNM_EXCHANGE, sExch);
+            oNM.OMaddData(FieldIds.MNM_SYMBOL, sSym);
+            oNM.OMaddData(FieldIds.MNM_MANUAL_OR_AUTO, sEntryType ?? string.Empty);
             oNM.OMaddData(54120, sTag ?? string.Empty);
             oNM.OMaddData(FieldIds.MNM_TRADING_ALGORITHM, sTradingAlgorithm ?? string.Empty);
-            oNM.OMaddData(54347, sUserMsg ?? string.Empty);
+            oNM.OMaddData(FieldIds.MNM_OMNETRADE_CLIENT_USER_MSG, sUserMsg ?? string.Empty);
             oNM.OMaddData(FieldIds.MNM_WINDOW_NAME, sWindowName ?? string.Empty);
 
             PRO_oOse.addRq(oNM, PRO_oExitPositionRqCb, new ExitPositionRqCtx(this, oAccount, sExch, sSym,
@@ -182,13 +182,13 @@ namespace com.prideren.rapi
             for (int i = 0; i < oList.Count; i++)
             {
                 QuoteParams oQp = oList[i];
-                oNM.OMaddData(10101, oQp.Exchange);
-                oNM.OMaddData(10100, oQp.Symbol);
+                oNM.OMaddData(FieldIds.MNM_EXCHANGE, oQp.Exchange);
+                oNM.OMaddData(FieldIds.MNM_SYMBOL, oQp.Symbol);
                 oNM.OMaddData(FieldIds.MNM_BID_PRICE, oQp.Bid ? feedPrice(oQp.BidPrice, oPrds[i]) : string.Empty);
                 oNM.OMaddData(FieldIds.MNM_BID_SIZE, oQp.Bid ? oQp.BidQty.ToString(System.Globalization.CultureInfo.InvariantCulture) : string.Empty);
                 oNM.OMaddData(FieldIds.MNM_ASK_PRICE, feedPrice(oQp.AskPrice, oPrds[i]));
                 oNM.OMaddData(FieldIds.MNM_ASK_SIZE, oQp.AskQty.ToString(System.Globalization.CultureInfo.InvariantCulture));
-                oNM.OMaddData(54347, oQp.UserMsg ?? string.Empty);
+                oNM.OMaddData(FieldIds.MNM_OMNETRADE_CLIENT_USER_MSG, oQp.UserMsg ?? string.Empty);
             }
 
             PRO_oOse.addRqDontStore(oNM, PRO_oSubmitQuoteRqCb, new SubmitQuoteRqCtx(this, oList));
@@ -215,9 +215,9 @@ namespace com.prideren.rapi
                 {
                     throw OMErrors.OMcreate(6, this, "cancelQuoteList");
                 }
-                oNM.OMaddData(10101, oQcp.Exchange);
-                oNM.OMaddData(10100, oQcp.Symbol);
-                oNM.OMaddData(54347, oQcp.UserMsg ?? string.Empty);
+                oNM.OMaddData(FieldIds.MNM_EXCHANGE, oQcp.Exchange);
+                oNM.OMaddData(FieldIds.MNM_SYMBOL, oQcp.Symbol);
+                oNM.OMaddData(FieldIds.MNM_OMNETRADE_CLIENT_USER_MSG, oQcp.UserMsg ?? string.Empty);
             }
 
             PRO_oOse.addRqDontStore(oNM, PRO_oSubmitQuoteCancelRqCb, new SubmitQuoteCancelRqCtx(this, oList));

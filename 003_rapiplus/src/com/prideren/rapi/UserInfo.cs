@@ -25,12 +25,12 @@ namespace com.prideren.rapi
 
         internal UserInfo(OMNM oNM)
         {
-            PRI_sUser = oNM.OMgetDataString(31003, 0);
+            PRI_sUser = oNM.OMgetDataString(FieldIds.MNM_USER, 0);
             PRI_sUserType = oNM.OMgetDataString(Constants.TR_TAG_USER_TYPE, 0);
             PRI_sFcmId = oNM.OMgetDataString(Constants.TR_TAG_FCM_ID, 0);
             PRI_sIbId = oNM.OMgetDataString(Constants.TR_TAG_IB_ID, 0);
-            PRI_sFirstName = oNM.OMgetDataString(54216, 0);
-            PRI_sLastName = oNM.OMgetDataString(54217, 0);
+            PRI_sFirstName = oNM.OMgetDataString(FieldIds.MNM_FIRST_NAME, 0);
+            PRI_sLastName = oNM.OMgetDataString(FieldIds.MNM_LAST_NAME, 0);
         }
     }
 }

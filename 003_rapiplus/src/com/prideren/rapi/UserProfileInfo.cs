@@ -36,9 +36,9 @@ namespace com.prideren.rapi
             PRI_sUserType = oNM.OMgetDataString(Constants.TR_TAG_USER_TYPE, 0);
             PRI_sFcmId = oNM.OMgetDataString(Constants.TR_TAG_FCM_ID, 0);
             PRI_sIbId = oNM.OMgetDataString(Constants.TR_TAG_IB_ID, 0);
-            PRI_sFirstName = oNM.OMgetDataString(54216, 0);
-            PRI_sLastName = oNM.OMgetDataString(54217, 0);
-            PRI_sEmailAddress = oNM.OMgetDataString(50110, 0);
+            PRI_sFirstName = oNM.OMgetDataString(FieldIds.MNM_FIRST_NAME, 0);
+            PRI_sLastName = oNM.OMgetDataString(FieldIds.MNM_LAST_NAME, 0);
+            PRI_sEmailAddress = oNM.OMgetDataString(FieldIds.MNM_EMAIL_ADDR, 0);
         }
     }
 }

@@ -212,12 +212,12 @@ namespace com.prideren.rapi
             int iFid;
             switch (oTerm.Field)
             {
-                case SearchField.Exchange: iFid = 10101; break;
-                case SearchField.ProductCode: iFid = 749; break;
-                case SearchField.InstrumentType: iFid = 10116; break;
-                case SearchField.Symbol: iFid = 10100; break;
-                case SearchField.Description: iFid = 3; break;
-                case SearchField.ExpirationDate: iFid = 67; break;
+                case SearchField.Exchange: iFid = FieldIds.MNM_EXCHANGE; break;
+                case SearchField.ProductCode: iFid = FieldIds.MNM_PRODUCT_CODE; break;
+                case SearchField.InstrumentType: iFid = FieldIds.MNM_INSTRUMENT_TYPE; break;
+                case SearchField.Symbol: iFid = FieldIds.MNM_SYMBOL; break;
+                case SearchField.Description: iFid = FieldIds.MNM_SYMBOL_NAME; break;
+                case SearchField.ExpirationDate: iFid = FieldIds.MNM_EXPIRATION_DATE; break;
                 default: iFid = 0; break;
             }
             return string.Format(CultureInfo.InvariantCulture, "{0} {1} \"{2}\"{3}", iFid,
