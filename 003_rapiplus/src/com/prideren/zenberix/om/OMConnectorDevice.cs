@@ -106,7 +106,7 @@ namespace com.prideren.zenberix.om
 			PRO_oEx = null;
 			if (oInfo != null)
 			{
-				oInfo.OMsetState(3);
+				oInfo.OMsetState(OMStatus.DEVICE_OPEN_IN_PROGRESS);
 			}
 			try
 			{
@@ -129,7 +129,7 @@ namespace com.prideren.zenberix.om
 				release();
 				if (oInfo != null)
 				{
-					oInfo.OMsetState(2);
+					oInfo.OMsetState(OMStatus.DEVICE_CLOSED);
 				}
 				doSignal();
 				throw OMErrors.OMcreate(1004, this, "doOpen");
@@ -140,7 +140,7 @@ namespace com.prideren.zenberix.om
 				oInfo.OMsetDeviceMeters(OMgetDeviceMeters());
 				oInfo.OMsetStatus(OMgetStatus());
 				oInfo.OMincOpenCount();
-				oInfo.OMsetState(5);
+				oInfo.OMsetState(OMStatus.DEVICE_OPEN);
 			}
 		}
 
@@ -158,7 +158,7 @@ namespace com.prideren.zenberix.om
 			OMConnectorInfo oInfo = (OMConnectorInfo)OMgetDeviceInfo();
 			if (oInfo != null)
 			{
-				oInfo.OMsetState(6);
+				oInfo.OMsetState(OMStatus.DEVICE_START_CLOSE_IN_PROGRESS);
 				if (oInfo.OMgetStartClose() != null)
 				{
 					try
@@ -174,7 +174,7 @@ namespace com.prideren.zenberix.om
 						oEx = OMErrors.OMcreate(1009, this, "Exception : " + e);
 					}
 				}
-				oInfo.OMsetState(7);
+				oInfo.OMsetState(OMStatus.DEVICE_CLOSE_IN_PROGRESS);
 			}
 			release();
 			if (oInfo != null)
@@ -182,7 +182,7 @@ namespace com.prideren.zenberix.om
 				oInfo.OMincCloseCount();
 				oInfo.OMsetDevice(null);
 				oInfo.OMsetDeviceMeters(null);
-				oInfo.OMsetState(2);
+				oInfo.OMsetState(OMStatus.DEVICE_CLOSED);
 			}
 			/* wake the thread if it waits to be enabled */
 			if (!PRO_oStatus.OMisEnabled())

@@ -117,8 +117,8 @@ namespace com.prideren.zenberix.om {
 		internal bool ping(OMClientStream oStream) {
 			OMNM oRq = newRq(RQ_PING);
 			long lMillis = (DateTime.UtcNow.Ticks - 621355968000000000) / 10000;
-			oRq.OMaddData(32752, (lMillis / 1000).ToString());
-			oRq.OMaddData(32752, (lMillis % 1000 * 1000).ToString());
+			oRq.OMaddData(OMTags.OM_FIELD_TIME_STAMP, (lMillis / 1000).ToString());
+			oRq.OMaddData(OMTags.OM_FIELD_TIME_STAMP, (lMillis % 1000 * 1000).ToString());
 			send(oStream, oRq);
 			OMNM oRp = recv(oStream, RQ_PING);
 			updateTimeOffSet(oRp);
@@ -183,12 +183,12 @@ namespace com.prideren.zenberix.om {
 
 		// true if the response ends in success (32766 with one value, or code 0)
 		internal bool parseResp(OMNM oRp) {
-			int iCount = oRp.OMgetFieldCount(32766);
+			int iCount = oRp.OMgetFieldCount(OMTags.OM_FIELD_ERROR);
 			if (iCount == 0)
 				return false;
 			if (iCount == 1)
 				return true;
-			return Convert.ToInt32(oRp.OMgetDataString(32766, 0)) == 0;
+			return Convert.ToInt32(oRp.OMgetDataString(OMTags.OM_FIELD_ERROR, 0)) == 0;
 		}
 
 		private OMNM newRq(string sRq) {
@@ -214,7 +214,7 @@ namespace com.prideren.zenberix.om {
 			if (isTraced()) {
 				OMMisc.OMtrace("resolver receives " + oRp.ToString());
 			}
-			if (oRp.OMgetFieldCount(32767) == 0 || (sRq != null && oRp.OMgetDataString(32767, 0) != sRq)) {
+			if (oRp.OMgetFieldCount(OMTags.OM_FIELD_RESPONSE) == 0 || (sRq != null && oRp.OMgetDataString(OMTags.OM_FIELD_RESPONSE, 0) != sRq)) {
 				throw OMErrors.OMcreate(6, this, "recv");
 			}
 			return oRp;
@@ -222,10 +222,10 @@ namespace com.prideren.zenberix.om {
 
 		// same reckoning as the channel's heartbeat: 32752 = our request time, 50100/50101 = server time
 		private void updateTimeOffSet(OMNM oNm) {
-			if (oNm.OMgetFieldCount(32752) < 2 || oNm.OMgetFieldCount(50100) == 0 || oNm.OMgetFieldCount(50101) == 0)
+			if (oNm.OMgetFieldCount(OMTags.OM_FIELD_TIME_STAMP) < 2 || oNm.OMgetFieldCount(50100) == 0 || oNm.OMgetFieldCount(50101) == 0)
 				return;
-			long lRqSecs = Convert.ToInt64(oNm.OMgetDataString(32752, 0));
-			long lRqUsecs = Convert.ToInt64(oNm.OMgetDataString(32752, 1));
+			long lRqSecs = Convert.ToInt64(oNm.OMgetDataString(OMTags.OM_FIELD_TIME_STAMP, 0));
+			long lRqUsecs = Convert.ToInt64(oNm.OMgetDataString(OMTags.OM_FIELD_TIME_STAMP, 1));
 			long lSecs = Convert.ToInt64(oNm.OMgetDataString(50100, 0));
 			long lUsecs = Convert.ToInt64(oNm.OMgetDataString(50101, 0));
 			long lMillis = (DateTime.UtcNow.Ticks - 621355968000000000) / 10000;
