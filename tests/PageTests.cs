@@ -29,20 +29,20 @@ public class PageTests
             Assert.Equal(0, Run("verse_pages", "list_devices", out text));
             Assert.Contains("log_timer", text);
 
-            Assert.Equal(0, Run("verse_pages", "set_env", out text, (31100, "PAGE_VAR"), (31101, "page value")));
-            Assert.Equal(0, Run("verse_pages", "display_env", out text, (31100, "PAGE_VAR")));
+            Assert.Equal(0, Run("verse_pages", "set_env", out text, (OMTags.MNM_ENVIRONMENT_VARIABLE, "PAGE_VAR"), (OMTags.MNM_ENVIRONMENT_VALUE, "page value")));
+            Assert.Equal(0, Run("verse_pages", "display_env", out text, (OMTags.MNM_ENVIRONMENT_VARIABLE, "PAGE_VAR")));
             Assert.Contains("PAGE_VAR=page value", text);
-            Assert.Equal(0, Run("verse_pages", "unset_env", out text, (31100, "PAGE_VAR")));
-            Assert.Equal(7, Run("verse_pages", "display_env", out text, (31100, "PAGE_VAR")));
+            Assert.Equal(0, Run("verse_pages", "unset_env", out text, (OMTags.MNM_ENVIRONMENT_VARIABLE, "PAGE_VAR")));
+            Assert.Equal(7, Run("verse_pages", "display_env", out text, (OMTags.MNM_ENVIRONMENT_VARIABLE, "PAGE_VAR")));
 
-            Assert.Equal(0, Run("verse_pages", "reset_device_meters", out text, (10000, "log_timer")));
+            Assert.Equal(0, Run("verse_pages", "reset_device_meters", out text, (OMTags.MNM_DEVICE_NAME, "log_timer")));
 
             new ZenberixStreamEngine(verse, Stand.At(1));
             Assert.Equal(0, Run("verse_pages", "display_streamengine_info", out text));
             Assert.Contains("ose_channel", text);
 
             Assert.Equal(7, Run("verse_pages", "no_such_page", out text));
-            Assert.Equal(11, Run("verse_pages", "set_env", out text, (31100, "PAGE_VAR")));
+            Assert.Equal(11, Run("verse_pages", "set_env", out text, (OMTags.MNM_ENVIRONMENT_VARIABLE, "PAGE_VAR")));
         }
         finally { verse.OMshutdown(); }
     }

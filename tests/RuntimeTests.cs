@@ -49,7 +49,7 @@ public class RuntimeTests
         {
             Stand.Until(() => Stand.Logger.iDatagrams > datagrams);
             var devices = verse.OMgetDeviceList().Cast<OMDeviceInfo>().ToList();
-            Assert.Equal(2, devices.Count(d => d.OMgetType() == 1));
+            Assert.Equal(2, devices.Count(d => d.OMgetType() == OMUtilityConstants.OM_DEV_TIMER_TYPE));
             Assert.NotNull(verse.PRO_oCallOut);
 
             string address = Stand.Broker.Lookup("verse_start");

@@ -5,6 +5,7 @@
 // connection on {0:"destroy_device"} (the client closing its device).
 using System.Collections.Generic;
 using System.Net.Sockets;
+using com.prideren.rapi;
 using com.prideren.zenberix.om;
 
 namespace WeltenoServer
@@ -40,13 +41,13 @@ namespace WeltenoServer
 			{
 				foreach (OMNM oNM in Wire.Parse(ayFrame))
 				{
-					if (Wire.Get(oNM, 0) == MarketDataServer.DESTROY_DEVICE)
+					if (Wire.Get(oNM, Fields.COMMON_USE_REQUEST_ID) == MarketDataServer.DESTROY_DEVICE)
 						return;
-					if (oNM.OMgetFieldCount(0) == 2 && oNM.OMgetDataString(0, 0) == REGISTER)
+					if (oNM.OMgetFieldCount(Fields.COMMON_USE_REQUEST_ID) == 2 && oNM.OMgetDataString(Fields.COMMON_USE_REQUEST_ID, 0) == REGISTER)
 					{
 						lock (PRI_oRegistered)
-							PRI_oRegistered.Add(oNM.OMgetDataString(0, 1));
-						Program.Log(PRO_sRole, "registered " + oNM.OMgetDataString(0, 1));
+							PRI_oRegistered.Add(oNM.OMgetDataString(Fields.COMMON_USE_REQUEST_ID, 1));
+						Program.Log(PRO_sRole, "registered " + oNM.OMgetDataString(Fields.COMMON_USE_REQUEST_ID, 1));
 					}
 				}
 			}

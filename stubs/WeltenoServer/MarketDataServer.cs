@@ -68,7 +68,7 @@ namespace WeltenoServer
 		private class Client
 		{
 			public NetworkStream oStream;
-			public int iEncoding = 1;
+			public int iEncoding = OMStream.NO_ENCODING;
 			public MemStream oInMem, oOutMem;
 			public ZOutputStream oInflate, oDeflate;
 			public string sUser;
@@ -226,7 +226,7 @@ namespace WeltenoServer
 			{
 				string sBidSize = asWord.Length == 6 ? asWord[4] : "1";
 				string sAskSize = asWord.Length == 6 ? asWord[5] : "1";
-				isQuote(asWord[0], asWord[1], asWord[3], sAskSize);
+				checkQuote(asWord[0], asWord[1], asWord[3], sAskSize);
 				return PublishBid(asWord[0], asWord[1], asWord[2], sBidSize) + PublishAsk(asWord[0], asWord[1], asWord[3], sAskSize);
 			}
 			throw new FormatException("quote \"" + sLine + "\" is not \"exchange symbol bid ask [bid_size ask_size]\" or \"bid|ask exchange symbol price size\"");
@@ -262,7 +262,7 @@ namespace WeltenoServer
 		private int publish(string sExch, string sSym, int iPriceFld, int iSizeFld, string sPrice, string sSize,
 			Dictionary<string, Dictionary<int, string>> oLast)
 		{
-			isQuote(sExch, sSym, sPrice, sSize);
+			checkQuote(sExch, sSym, sPrice, sSize);
 			Dictionary<int, string> oFields = quoteFields(sExch, sSym, iPriceFld, iSizeFld, sPrice, sSize);
 			lock (PRI_oInstruments)
 				oLast[key(sExch, sSym)] = oFields;
@@ -284,7 +284,7 @@ namespace WeltenoServer
 			return iSent;
 		}
 
-		private void isQuote(string sExch, string sSym, string sPrice, string sSize)
+		private void checkQuote(string sExch, string sSym, string sPrice, string sSize)
 		{
 			long lSize;
 			if (find(sExch, sSym) == null)
@@ -336,7 +336,7 @@ namespace WeltenoServer
 				return;
 			if (!Wire.IsAuthRequest(ayAuth))
 			{
-				oClient.iEncoding = 2;
+				oClient.iEncoding = OMStream.DFL_ENCODING;
 				oClient.oInMem = new MemStream();
 				oClient.oInflate = new ZOutputStream(oClient.oInMem);
 				oClient.oOutMem = new MemStream();
@@ -678,7 +678,7 @@ namespace WeltenoServer
 		{
 			lock (oClient.oStream)
 			{
-				if (oClient.iEncoding == 2)
+				if (oClient.iEncoding == OMStream.DFL_ENCODING)
 				{
 					oClient.oDeflate.FlushMode = zlibConst.Z_SYNC_FLUSH;
 					oClient.oDeflate.Write(ayData, 0, ayData.Length);
@@ -691,7 +691,7 @@ namespace WeltenoServer
 
 		private static byte[] decode(Client oClient, byte[] ayData)
 		{
-			if (oClient.iEncoding != 2)
+			if (oClient.iEncoding != OMStream.DFL_ENCODING)
 				return ayData;
 			oClient.oInflate.FlushMode = zlibConst.Z_SYNC_FLUSH;
 			oClient.oInflate.Write(ayData, 0, ayData.Length);
