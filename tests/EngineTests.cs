@@ -89,6 +89,22 @@ public class EngineTests
     }
 
     [Fact]
+    public void BidAndAskOutsideTheDepthAreReadFromTheBestFieldsNotTheLastTrade()
+    {
+        var nm = new OMNM();
+        nm.OMaddData(FieldIds.MNM_FPRICE_TO_QPRICE, "0.25");
+        foreach (var (id, value) in new[] { (Fields.BEST_BID_PRICE, "4000"), (Fields.BEST_BID_SIZE, "5"), (Fields.BEST_ASK_PRICE, "4001"),
+            (Fields.BEST_ASK_SIZE, "7"), (Fields.LAST_TRADE_PRICE, "3999"), (Fields.TOTAL_SIZE_TRADED, "900") })
+            nm.OMaddData(id, value);
+        var prd = new PriceRefData("CME", "ESZ6");
+        prd.extract(nm);
+        var bid = new BidInfo(nm, prd, false);
+        var ask = new AskInfo(nm, prd, false);
+        Assert.Equal((1000.0, 5L), (bid.Price, bid.Size));
+        Assert.Equal((1000.25, 7L), (ask.Price, ask.Size));
+    }
+
+    [Fact]
     public void InstrumentsByUnderlyingAnswerThroughTheCallbacks()
     {
         REngine engine = Engine("engine_instruments");
@@ -114,6 +130,9 @@ public class EngineTests
             Assert.Equal(0, AdminTool.Run("engine_pages", Stand.At(Stand.Broker.Port), "enable_trading", null, out string text));
             Assert.Contains("Trading was already enabled.", text);
             Assert.Equal(0, AdminTool.Run("engine_pages", Stand.At(Stand.Broker.Port), "reset_meters", null, out text));
+            // the verse's own name runs a page of the device the request came on: in process there is none
+            Assert.Equal(OMErrors.VIR_DEVICE_NOT_FOUND, Assert.Throws<OMException>(() =>
+                engine.ZENBERIXVerse.OMrunPage("0 1 engine_pages@test_domain 0 1 help", new System.Text.StringBuilder())).OMgetFirstError());
         }
         finally { engine.shutdown(); }
     }

@@ -140,6 +140,10 @@ public class ProgramTests : IClassFixture<ProgramStand>
         Stand.Until(() => ProgramStand.Md.LoggedIn == 0);
         Assert.Empty(Rithimic.rithimic.currentvalues ?? new Dictionary<string, Rithimic.rValues>());
 
+        ProgramStand.Md.AddUser("demo_user", "another_password");
+        try { Assert.Contains("Alert : MarketData LoginFailed", ProgramStand.Run(Rithimic.ReStartWelteno)); }
+        finally { ProgramStand.Md.AddUser("demo_user", "demo_password"); }
+
         string output = ProgramStand.Run(Rithimic.ReStartWelteno);
         Assert.True(output.Contains("Alert : MarketData LoginComplete"), output);
         Assert.DoesNotContain("exception", output);

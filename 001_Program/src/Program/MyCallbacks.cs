@@ -5,10 +5,11 @@ using Renvotia.Feed.To.Ipcbus;
 
 namespace Renvotia.Feed.Welteno.To.WelvoRix
 {
-    // market data callbacks: the login flag the start waits for, alerts, best bid/ask onto the symbol's bus
+    // market data callbacks: the login flags the start waits for, alerts, best bid/ask onto the symbol's bus
     class MyCallbacks : RCallbacks
     {
         public volatile bool LoggedIntoMd = false;
+        public volatile bool LoginFailedMd = false;
 
         public override void Alert(AlertInfo oInfo)
         {
@@ -16,6 +17,10 @@ namespace Renvotia.Feed.Welteno.To.WelvoRix
             if (oInfo.ConnectionId == ConnectionId.MarketData && oInfo.AlertType == AlertType.LoginComplete)
             {
                 LoggedIntoMd = true;
+            }
+            if (oInfo.ConnectionId == ConnectionId.MarketData && oInfo.AlertType == AlertType.LoginFailed)
+            {
+                LoginFailedMd = true;
             }
         }
 

@@ -112,6 +112,10 @@ namespace Renvotia.Feed.Welteno.To.WelvoRix
                 //wait until we get a return values, so the flow stops until we are logged.
                 while (serviceCallbacks.LoggedIntoMd == false)
                 {
+                    if (serviceCallbacks.LoginFailedMd)
+                    {
+                        return;
+                    }
                     Thread.Sleep(1000);
                 }
                 isConnected = true;

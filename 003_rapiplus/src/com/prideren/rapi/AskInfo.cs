@@ -124,10 +124,10 @@ public class AskInfo
 
       if ( !bDepth )
       {
-         iTodayLastFid = com.prideren.rapi.Fields.LAST_TRADE_PRICE;
-         iTodaySizeTradedFid = com.prideren.rapi.Fields.TOTAL_SIZE_TRADED;
-         iTradedImpliedSize = com.prideren.rapi.Fields.SPREAD_IMPLIED_SIZE;
-         iTodayNumTradesFid = com.prideren.rapi.Fields.NUM_TRADES;
+         iTodayLastFid = com.prideren.rapi.Fields.BEST_ASK_PRICE;
+         iTodaySizeTradedFid = com.prideren.rapi.Fields.BEST_ASK_SIZE;
+         iTradedImpliedSize = com.prideren.rapi.Fields.COMBINED_ASK_IMPLIED_SIZE;
+         iTodayNumTradesFid = com.prideren.rapi.Fields.ASK_NUM_ORDERS;
       }
       else
       {
@@ -251,8 +251,8 @@ public class AskInfo
       }
       else
       {
-         iTodayLastFid = Fields.LAST_TRADE_PRICE;
-         iTodaySizeTradedFid = Fields.TOTAL_SIZE_TRADED;
+         iTodayLastFid = Fields.BEST_ASK_PRICE;
+         iTodaySizeTradedFid = Fields.BEST_ASK_SIZE;
       }
 
       if (oNM.OMgetFieldCount(iTodayLastFid) <= 0)

@@ -140,10 +140,10 @@ public class BidInfo
 
       if ( !bDepth )
       {
-         iTodayLastFid = com.prideren.rapi.Fields.LAST_TRADE_PRICE;
-         iTodaySizeTradedFid = com.prideren.rapi.Fields.TOTAL_SIZE_TRADED;
-         iTradedImpliedSize = com.prideren.rapi.Fields.SPREAD_IMPLIED_SIZE;
-         iTodayNumTradesFid = com.prideren.rapi.Fields.NUM_TRADES;
+         iTodayLastFid = com.prideren.rapi.Fields.BEST_BID_PRICE;
+         iTodaySizeTradedFid = com.prideren.rapi.Fields.BEST_BID_SIZE;
+         iTradedImpliedSize = com.prideren.rapi.Fields.COMBINED_BID_IMPLIED_SIZE;
+         iTodayNumTradesFid = com.prideren.rapi.Fields.NUM_ORDERS;
       }
       else
       {
@@ -272,8 +272,8 @@ public class BidInfo
       }
       else
       {
-         iTodayLastFid = Fields.LAST_TRADE_PRICE;
-         iTodaySizeTradedFid = Fields.TOTAL_SIZE_TRADED;
+         iTodayLastFid = Fields.BEST_BID_PRICE;
+         iTodaySizeTradedFid = Fields.BEST_BID_SIZE;
       }
 
       if (oNM.OMgetFieldCount(iTodayLastFid) <= 0)

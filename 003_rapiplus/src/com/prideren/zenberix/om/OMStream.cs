@@ -43,6 +43,10 @@ internal class OMStream:OMRawStream
     /// </summary>
     protected internal const int OS_HEADER_LEN = 4;
     
+    /// <summary>most bytes of a frame read at a time: its buffer grows as the data arrives, not by the length announced
+    /// </summary>
+    protected internal const int FRAME_CHUNK_LEN = 64 * 1024;
+    
     /// <summary>buffer to hold the header of data. used to recieve header of incoming data before the data 
     /// arrives
     /// </summary>
@@ -482,7 +486,7 @@ internal class OMStream:OMRawStream
             }
 
         iLength = (int) lMsgLimit;
-        oInFrame = new OMByteBuffer(iLength);
+        oInFrame = new OMByteBuffer(System.Math.Min(iLength, FRAME_CHUNK_LEN));
         
         // update the meters:
         if (lMsgLimit > PRO_oMeters.OMgetLargestLogicalRcvd())
@@ -494,7 +498,7 @@ internal class OMStream:OMRawStream
             PRO_oLifeTimeMeters.OMsetLargestLogicalRcvd(lMsgLimit);
             }
         
-        if (!OMreadBuffered(oInFrame.OMgetData(), iLength))
+        if (!readFrame(oInFrame, iLength, false))
             {
             return null;
             }
@@ -530,7 +534,7 @@ internal class OMStream:OMRawStream
         iCurSize = oBuffer.OMgetCurLen();
         if (iLength > (oBuffer.OMgetPhysLen() - iCurSize))
             {
-            oBuffer.OMgrow(iLength);
+            oBuffer.OMgrow(System.Math.Min(iLength, FRAME_CHUNK_LEN));
             }
         
         // update the meters:
@@ -545,8 +549,8 @@ internal class OMStream:OMRawStream
         
         if (PRO_iEncoding != NO_ENCODING)
             {
-            oInFrame = new OMByteBuffer(iLength);
-            if (!OMreadBuffered(oInFrame.OMgetData(), 0, iLength))
+            oInFrame = new OMByteBuffer(System.Math.Min(iLength, FRAME_CHUNK_LEN));
+            if (!readFrame(oInFrame, iLength, false))
                 {
                 return false;
                 }
@@ -555,7 +559,7 @@ internal class OMStream:OMRawStream
             }
         else
             {
-            if (!OMreadBuffered(oBuffer.OMgetData(), iCurSize, iLength))
+            if (!readFrame(oBuffer, iLength, false))
                 {
                 return false;
                 }
@@ -595,8 +599,8 @@ internal class OMStream:OMRawStream
         
         if (PRO_iEncoding != NO_ENCODING)
             {
-            oDdcFrame = new OMByteBuffer(iLength);
-            if (!OMreadDirect(oDdcFrame.OMgetData(), iLength))
+            oDdcFrame = new OMByteBuffer(System.Math.Min(iLength, FRAME_CHUNK_LEN));
+            if (!readFrame(oDdcFrame, iLength, true))
                 {
                 return null;
                 }
@@ -605,8 +609,8 @@ internal class OMStream:OMRawStream
             }
         else
             {
-            oInFrame = new OMByteBuffer(iLength);
-            if (!OMreadDirect(oInFrame.OMgetData(), iLength))
+            oInFrame = new OMByteBuffer(System.Math.Min(iLength, FRAME_CHUNK_LEN));
+            if (!readFrame(oInFrame, iLength, true))
                 {
                 return null;
                 }
@@ -635,7 +639,7 @@ internal class OMStream:OMRawStream
         iCurSize = oBuffer.OMgetCurLen();
         if (iLength > (oBuffer.OMgetPhysLen() - iCurSize))
             {
-            oBuffer.OMgrow(iLength);
+            oBuffer.OMgrow(System.Math.Min(iLength, FRAME_CHUNK_LEN));
             }
         
         // update the meters:
@@ -650,8 +654,8 @@ internal class OMStream:OMRawStream
         
         if (PRO_iEncoding != NO_ENCODING)
             {
-            oDdcFrame = new OMByteBuffer(iLength);
-            if (!OMreadDirect(oDdcFrame.OMgetData(), 0, iLength))
+            oDdcFrame = new OMByteBuffer(System.Math.Min(iLength, FRAME_CHUNK_LEN));
+            if (!readFrame(oDdcFrame, iLength, true))
                 {
                 return false;
                 }
@@ -660,11 +664,32 @@ internal class OMStream:OMRawStream
             }
         else
             {
-            if (!OMreadDirect(oBuffer.OMgetData(), iCurSize, iLength))
+            if (!readFrame(oBuffer, iLength, true))
                 {
                 return false;
                 }
             oBuffer.OMsetCurLen(iCurSize + iLength);
+            }
+        return true;
+        }
+    
+    // reads iLength more bytes onto the end of oFrame, growing it as they arrive
+    private bool readFrame(OMByteBuffer oFrame, int iLength, bool bDirect)
+        {
+        int iEnd = oFrame.OMgetCurLen() + iLength;
+        while (oFrame.OMgetCurLen() < iEnd)
+            {
+            int iCurLen = oFrame.OMgetCurLen();
+            int iChunk = System.Math.Min(iEnd - iCurLen, FRAME_CHUNK_LEN);
+            if (oFrame.OMgetAvailable() < iChunk)
+                {
+                oFrame.OMgrow(System.Math.Min(System.Math.Max(iCurLen, iChunk), iEnd - iCurLen));
+                }
+            if (!(bDirect ? OMreadDirect(oFrame.OMgetData(), iCurLen, iChunk) : OMreadBuffered(oFrame.OMgetData(), iCurLen, iChunk)))
+                {
+                return false;
+                }
+            oFrame.OMsetCurLen(iCurLen + iChunk);
             }
         return true;
         }
@@ -820,7 +845,7 @@ internal class OMStream:OMRawStream
         }
     protected internal OMByteBuffer decode(OMByteBuffer oBufIn)
         {
-        OMByteBuffer oBufOut = new OMByteBuffer((int) (oBufIn.OMgetCurLen() * 12));
+        OMByteBuffer oBufOut = new OMByteBuffer(oBufIn.OMgetCurLen() <= System.Int32.MaxValue / 12 ? oBufIn.OMgetCurLen() * 12 : oBufIn.OMgetCurLen());
         decode(oBufIn, oBufOut);
         return oBufOut;
         }
@@ -847,7 +872,7 @@ internal class OMStream:OMRawStream
                 PRO_oZipInflate.Write(oBufIn.OMgetData(), 0, oBufIn.OMgetCurLen());
                 int iBufInLen = PRO_ayZipInData.Length;
                 int iByteRead;
-                OMByteBuffer oBufUnpacked = new OMByteBuffer(oBufIn.OMgetCurLen() * 12);
+                OMByteBuffer oBufUnpacked = new OMByteBuffer(oBufIn.OMgetCurLen() <= System.Int32.MaxValue / 12 ? oBufIn.OMgetCurLen() * 12 : oBufIn.OMgetCurLen());
                 
                 while ((iByteRead = PRO_oMemInflate.Read(PRO_ayZipInData, 0, iBufInLen)) > 0)
                     {

@@ -88,9 +88,8 @@ namespace com.prideren.zenberix.ose {
 					oInstances = new ArrayList();
 					PRO_oFilterSubs.OMadd(aoFields, oInstances);
 				}
+				oInstances.Add(this);
 			}
-			
-			oInstances.Add(this);
 			
 			// Remember the key for deletion.
 			

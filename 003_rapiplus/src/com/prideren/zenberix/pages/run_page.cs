@@ -26,12 +26,17 @@ namespace com.prideren.zenberix.pages
 
             oMDeviceInfo = oVerse.OMgetDeviceInState(sDeviceName, OMVersePacket.STATE_CONNECTING_DEVICE, OMVersePacket.STATE_CONNECTED_DEVICE, false);
 
+            if (oMDeviceInfo == null)
+            {
+                throw OMErrors.OMcreate(OMErrors.VIR_DEVICE_NOT_FOUND, this, "run_page");
+            }
+
             transName = getParam(oReadNM, 0, 1);
             cb = (OMStdCB)((OMIODeviceInfo)oMDeviceInfo).OMgetCallback();
-            encPage = cb.OMgetPageEnc();
 
             if (cb != null)
             {
+                encPage = cb.OMgetPageEnc();
                 encPage.OMrunPage(sDeviceName, transName, oReadNM, oWriteMsg, sLang);
             }
 		}
